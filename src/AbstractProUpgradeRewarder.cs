@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class AbstractProUpgradeRewarder : MonoBehaviour
+{
+    public abstract void doProUpgradeReward();
+}

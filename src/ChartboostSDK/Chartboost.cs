@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace ChartboostSDK
+{
+    public enum CBClickError
+    {
+        UriInvalid,
+        UriUnrecognized,
+        AgeGateFailure,
+        Internal
+    }
+
+    public enum CBLevelType
+    {
+        /// <summary>
+        /// Values start at 1, so zero is not a defined level type.
+        /// </summary>
+        HIGHEST_LEVEL_REACHED = 1,
+        CURRENT_AREA = 2,
+        CHARACTER_LEVEL = 3,
+        OTHER_SEQUENTIAL = 4,
+        OTHER_NONSEQUENTIAL = 5
+    }
+
+    public enum CBStatusBarBehavior
+    {
+        Ignore,
+        RespectButtons,
+        Respect,
+    }
+
+}

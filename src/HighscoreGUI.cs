@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HighscoreGUI : MonoBehaviour {
+
+	private Text text;
+
+	private int highscore;
+	private PointsAccumulator points;
+
+	private static string newHighscoreText;
+	private static string untilHighscoreText;
+
+	// Use this for initialization
+	void Start () {
+		text = GetComponent<Text>();
+		highscore = Highscore.getHighscore();
+		points = PointsAccumulator.Instance;
+
+
+		newHighscoreText = Loca.Get("gameover/new_highscore");
+		untilHighscoreText = Loca.Get("ingame/until_highscore");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Once the score beats the highscore the text stays fixed and this component removes
+		// itself.
+		int points_ = (int) points.Points;
+		if (points_ > highscore) {
+			text.text = newHighscoreText;
+			Destroy(this);
+		}
+		else {
+			text.text = untilHighscoreText + " " + (highscore - points_);
+		}
+	}
+}

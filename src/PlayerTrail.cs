@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+public class PlayerTrail : MonoBehaviour {
+
+    float factor  = 0;
+    public Rigidbody2D player;
+
+    public TrailRenderer trailBig;
+    public TrailRenderer trailSmall;
+
+    public float beginSpeed = 5f;
+
+    public float maxSpeed = 30f;
+
+    public float maxTime = 2f;
+
+    public float smoothTime = 1f;
+	
+	// Update is called once per frame
+	void Update () {
+                
+        // Speed factor is 0 at or below beginSpeed; e.g. velocity 20, begin 5, max 30 gives 0.5,
+        // and it may exceed 1 before clamping.
+        float f = Mathf.Max(0, (player.velocity.x - beginSpeed) / maxSpeed);
+        
+        float d = f - factor;
+        
+        // Moves factor toward f at a rate of f/smoothTime per second, clamped to [0, 1].
+        factor = Mathf.Clamp(factor + (((d > 0) ? 1 : -1) * Time.deltaTime * f / smoothTime),0,1);
+        
+        // The big trail lasts twice as long as the small one, up to 2 * maxTime.
+        float a = factor * 2f;
+        trailBig.time = maxTime * a;
+        trailSmall.time = maxTime * factor;
+    }
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections;
+
+public class TrajectoryPredictorSpawner : IObjectAddedToPool {
+
+	private Vector3 initalScale;
+	public Transform prefabToSpawn;
+	private Transform spawnedPred;
+
+	/// <summary>
+	/// Runs when the pickup goes back to the pool: stops the shrink tween and restores the scale
+	/// captured in Start, so a reused pickup is visible again.
+	/// </summary>
+	public override void onAddedObjectToPool () {
+		Go.killAllTweensWithTarget(transform);
+		transform.localScale = initalScale;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		initalScale = transform.localScale;
+	}
+
+	void OnTriggerEnter2D(Collider2D coll) {
+		KeepItRollingPlayer player = coll.GetComponent<KeepItRollingPlayer>();
+
+		if (player != null) {
+			animate();
+			spawnTrajectoryPredictor(player);
+		}
+	}
+
+	/// <summary>
+	/// Each touch spawns a fresh predictor bound to this player's body and jump force; the
+	/// coroutine destroys it after activeSeconds.
+	/// </summary>
+	void spawnTrajectoryPredictor(KeepItRollingPlayer player) {
+		spawnedPred = Instantiate(prefabToSpawn);
+
+		PredictTrajectoryRender predictor = spawnedPred.GetComponent<PredictTrajectoryRender>();
+		if (predictor != null) {
+			predictor.targetToPredict = player.GetComponent<Rigidbody2D>();
+			predictor.playerForce = player.GetComponent<JumpOnTap>();
+		}
+
+		StartCoroutine(killTrajectory());
+	}
+
+
+	public float activeSeconds = 5;
+	/// <summary>
+	/// Only the latest spawned predictor is tracked, so a second touch before this ends overwrites
+	/// spawnedPred.
+	/// </summary>
+	IEnumerator killTrajectory() {
+		yield return new WaitForSeconds(activeSeconds);
+		Destroy(spawnedPred.gameObject);
+	}
+
+	void animate() {
+		Go.to(transform, 1f, new GoTweenConfig()
+		      .scale(Vector3.zero)
+		      .setEaseType(GoEaseType.BounceOut)
+		      );
+	}
+
+}
