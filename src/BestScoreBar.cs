@@ -47,6 +47,7 @@ public class BestScoreBar : MonoBehaviour {
                 }
                 var bubble = PlaceABubble(colorBubblePrefab);
                 bubble.ApplyColor(sortedProgression[i].schema);
+                bubble.ApplySize(size * barSizeMultiple);
             } else {
                 var best = PlaceABubble(bestBubblePrefab);
                 best.ApplyColor(sortedProgression[i].schema);

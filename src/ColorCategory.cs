@@ -13,4 +13,8 @@ public enum ColorCategory
     Interface_Secondary,
     Themed_Interface_Background,
     Themed_Interface_Text,
+    /// <summary>
+    /// The world colour: the appliers take Color1, or Color2 when takeWorldColor is off.
+    /// </summary>
+    MAIN,
 }

@@ -39,6 +39,11 @@ public class KeepItRollingPlayer : MonoBehaviour
         if (Velocity.x > maxXSpeed) maxXSpeed = Velocity.x;
     }
 
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (OnCollisionEnter != null) OnCollisionEnter(collision.collider);
+    }
+
     public float calculateFactorAgainstMaxSpeed(float maxSpeed, bool alsoY = false)
     {
         if (alsoY)

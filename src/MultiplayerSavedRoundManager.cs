@@ -1,4 +1,4 @@
-using SYMETRO.SaveX.SaveFactory;
+using static SYMETRO.SaveX.SaveFactory;
 using UnityEngine;
 
 public class MultiplayerSavedRoundManager : GameObjectSingleton<MultiplayerSavedRoundManager> {

@@ -7,6 +7,7 @@ public class Portal : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D coll) {
 		// Whatever enters the trigger is moved to the target, not only the player.
 		coll.transform.position = target.position;
+		spawnParticles();
 	}
 
 	void spawnParticles() {

@@ -3,7 +3,6 @@ using SYMETRO;
 using SYMETRO.Ads;
 using SYMETRO.Ads.AdPlatforms;
 using SYMETRO.SaveX;
-using SYMETRO.Utility;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "Unity Ads Settings", menuName = "AdPlatforms/Never Stop Pro Ads")]

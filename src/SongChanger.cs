@@ -34,7 +34,7 @@ public class SongChanger : GameObjectSingleton<SongChanger>
             possibleSongs.Add(song);
 
 
-        RandomizeSong();
+        StartCoroutine(ChangeSongs());
     }
 
     private IEnumerator ChangeSongs()

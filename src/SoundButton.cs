@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SYMETRO.SaveX.SaveFactory;
+using static SYMETRO.SaveX.SaveFactory;
 
 public class SoundButton : MonoBehaviour
 {

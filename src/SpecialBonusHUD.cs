@@ -47,9 +47,9 @@ public class SpecialBonusHUD : MonoBehaviour {
     /// <param name="t">Der Text.</param>
     /// <param name="shortOne">Ob die Animation flotter gehen soll.</param>
 	public void showText(string t, bool shortOne) {
-		// Text is shown only while the game runs, no instruction hint is visible, and the mode is
-		// multiplayer.
-		if (!gameController.isGameOver() && !instructions.InstructionVisible && NextGameMode.Instance.Multiplayer) {
+		// Text is shown only while the game runs and no instruction hint is visible; the callers
+		// check the mode.
+		if (!gameController.isGameOver() && !instructions.InstructionVisible) {
 			// Starting at scale zero lets the tween grow the text from nothing.
 			textField.transform.localScale = Vector3.zero;
 			textField.text = t;

@@ -21,7 +21,7 @@ public class TrackingArrow : MonoBehaviour
 
     private void OnEnable()
     {
-        
+        StartCoroutine(StartCountdown());
     }
 
     private void OnDisable()

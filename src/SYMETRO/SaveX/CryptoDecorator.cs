@@ -68,6 +68,20 @@ namespace SYMETRO.SaveX
             SetString(key, val.ToString());
         }
 
+        /// <summary>
+        /// The inverse of GetString: per char add, then XOR, then encrypted with the entry's own
+        /// password and stored under the hashed key.
+        /// </summary>
+        public override void SetString(string key, string val) {
+            var cryptedKey = this.cryptedKey(key);
+            if (this.useXor) {
+                var xor = computeXorOperand(cryptedKey);
+                var ad = computePlusOperand(xor);
+                val = new string(val.Select(c => (char)(xor ^ (char)(c + ad))).ToArray());
+            }
+            this.input.SetString(cryptedKey, Helper.EncryptString(val, this.encryptionPW(cryptedKey)));
+        }
+
         string encryptionPW(string key) {
             return Sha1Hash(key + this.key);
         }

@@ -1,0 +1,7 @@
+namespace SYMETRO.SaveX
+{
+    public interface IClosableSaveFile
+    {
+        void Close();
+    }
+}
