@@ -17,6 +17,8 @@ public static class MenuScene
 {
     public static void Build()
     {
+        // A race ends at time scale 0 and the hourglass slows time: the menu starts at normal speed again.
+        Add<ForceTimeScale>(Obj("ForceTimeScale"));
         Services();
 
         Add<ColorSchemeSwitcher>(Obj("ColorSchemeSwitcher"),

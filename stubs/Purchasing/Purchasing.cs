@@ -156,7 +156,15 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; }
 
+            // The store answers on the next frame, as a real store answers later.
             public void InitiatePurchase(string productId)
+            {
+                Action answer = null;
+                answer = () => { EngineHost.AfterUpdate -= answer; Answer(productId); };
+                EngineHost.AfterUpdate += answer;
+            }
+
+            void Answer(string productId)
             {
                 var product = products.all.FirstOrDefault(p => p.definition.id == productId);
                 if (product == null)
