@@ -49,6 +49,7 @@ public static class GameScene
         var points = Add<PointsAccumulator>(Obj("Points"), ("pointsPerMeter", 10));
 
         // The camera: follows the ball (and its focus point ahead), zooms out with speed; its effects follow the ball.
+        // CameraDistance counts the camera's x as the distance run, so it starts at 0: the first segments are easy ones.
         var camera = Obj("Main Camera");
         camera.transform.localPosition = new Vector3(0, 2, -10);
         Add<Camera>(camera, ("orthographicSize", 8f));
@@ -112,8 +113,9 @@ public static class GameScene
             ("secondaryObject", screens.againButton));
         Add<SelectedButtonCache>(Obj("SelectedButtonCache"));
 
-        // The race: the racers start in the slots right of the spawner; trailing ones are pushed, an arrow at the
-        // screen's edge points at one that is off screen (the tracker's bounds are in screen pixels).
+        // The race: the racers start in the slots right of the spawner. The pusher keeps the left edge of the screen
+        // (PushPoint, in screen pixels); no racer falls back more than 4 units behind it (MinPoint). An arrow at the
+        // screen's edge points at a racer that is off screen (the tracker's bounds are in screen pixels too).
         Add<PlayerSpawner>(RaceOnly(Obj("PlayerSpawner", (Transform)null, 0, 2)), ("playerPrefab", racer),
             ("startNamePrefab", startName), ("yDistanceBetweenPlayers", -0.16f), ("xDistanceBetweenPlayers", 1.5f));
         Add<StartingSlowdown>(RaceOnly(Obj("StartingSlowdown")), ("startingPercentage", 0.05f),

@@ -1,0 +1,139 @@
+using System.Linq;
+using SYMETRO.Ads;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
+using Xunit;
+
+// Jobs 1, 2, 14 and 21: the start, the credits, the sound toggle and the menus' keys.
+public class Menu
+{
+    [Fact]
+    public void StartShowsTheMenuBehindTheSplashWithTheBestScoreAndTheServices()
+    {
+        Play.Boot();
+        Highscore.checkAndSaveNewScore(420);
+        var game = Play.Boot(Play.SaveFolder);
+        game.Run("wait 0.5");
+        Assert.Equal("Splash", EngineHost.SceneName);
+        game.Run("wait 1");
+        var screen = game.Run("show");
+        Assert.Equal("Menu", EngineHost.SceneName);
+        Assert.Contains("[MainMenu]\n  Title: NEVER STOP\n", screen);
+        Assert.DoesNotContain("[RaceSetup]", screen);
+        Assert.Contains("Version: v " + Application.version + "\n", screen);
+        Assert.Contains("SoundOn: SOUND ON\n", screen);
+        // 420 points reached the stages that start at 0, 150 and 400: two colour bubbles, then the best one.
+        Assert.Equal(3, Object.FindObjectsOfType<ScoreBubble>().Length);
+        Assert.Contains("Score: 420\n", screen);
+
+        var weighted = (SYMETRO.Ads.AdPlatforms.AbstractAdPlatform[])Build.Get(AdController.Instance, "WeightedPlatforms");
+        Assert.Equal(new[] { "admob", "admob", "admob", "chartboost", "unity", "unity", "pro" }, weighted.Select(p => p.PlatformId));
+        Assert.True(Social.localUser.authenticated);
+        Assert.Equal(StoreStandIn.TestPrice, ProController.Instance.getPriceForPro());
+        Assert.Contains("Facebook: FB.Init", EngineHost.LogLines);
+        Assert.Contains("Firebase: SetAnalyticsCollectionEnabled(True)", EngineHost.LogLines);
+        Assert.Contains(EngineHost.LogLines, l => l.StartsWith("AudioSource.Play Song"));
+
+        // Back from a race, the menu opens on the race setup; the services that stay are not doubled.
+        GameObjectSingleton<NextGameMode>.Instance.Multiplayer = true;
+        game.Run("scene Menu");
+        game.Run("frames 2");
+        screen = game.Run("show");
+        Assert.Contains("[RaceSetup]", screen);
+        Assert.DoesNotContain("[MainMenu]", screen);
+        Assert.Single(Object.FindObjectsOfType<AdController>());
+        Assert.Single(Object.FindObjectsOfType<ProController>());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void CreditsOpenTheirLinksAndGoBackByTheirButtonOrEscape()
+    {
+        var game = Play.Boot();
+        game.Run("wait 2");
+        game.Run("key Escape");
+        Assert.Contains("[MainMenu]", game.Run("show"));
+        game.Run("click Credits");
+        game.Run("wait 1");
+        var screen = game.Run("show");
+        Assert.Contains("[Credits]\n  Title: CREDITS\n", screen);
+        Assert.DoesNotContain("[MainMenu]", screen);
+
+        game.Run("click CC3");
+        game.Run("click PlayOnLoop");
+        game.Run("click SYMETRO");
+        Assert.Equal(new[] { "OpenURL http://creativecommons.org/licenses/by/3.0/", "OpenURL http://www.playonloop.com",
+            "OpenURL http://www.studio-site.example" }, EngineHost.LogLines.Where(l => l.StartsWith("OpenURL")));
+
+        game.Run("click Back");
+        game.Run("wait 1");
+        screen = game.Run("show");
+        Assert.Contains("[MainMenu]", screen);
+        Assert.DoesNotContain("[Credits]", screen);
+
+        game.Run("click Credits");
+        game.Run("wait 1");
+        game.Run("key Escape");
+        game.Run("wait 1");
+        screen = game.Run("show");
+        Assert.Contains("[MainMenu]", screen);
+        Assert.DoesNotContain("[Credits]", screen);
+    }
+
+    [Fact]
+    public void TheSoundSettingIsKeptAcrossStarts()
+    {
+        var game = Play.Boot();
+        game.Run("wait 2");
+        game.Run("click Sound");
+        Assert.True(AudioListener.pause);
+        Assert.Contains("SoundOff: SOUND OFF\n", game.Run("show"));
+        game.Run("quit");
+
+        game = Play.Boot(Play.SaveFolder);
+        game.Run("wait 2");
+        Assert.True(AudioListener.pause);
+        Assert.Contains("SoundOff: SOUND OFF\n", game.Run("show"));
+        game.Run("click Sound");
+
+        game = Play.Boot(Play.SaveFolder);
+        game.Run("wait 2");
+        Assert.False(AudioListener.pause);
+        Assert.Contains("SoundOn: SOUND ON\n", game.Run("show"));
+    }
+
+    [Fact]
+    public void MenuKeysPressTheirButtonsArrowsReselectAndTheCachedButtonIsRestored()
+    {
+        var game = Play.Boot();
+        game.Run("wait 2");
+        Assert.Contains("selected: Start\n", game.Run("show"));
+
+        game.Run("key M");
+        game.Run("wait 1");
+        Assert.Contains("[RaceSetup]", game.Run("show"));
+        game.Run("key Backspace");
+        game.Run("wait 1");
+        var screen = game.Run("show");
+        Assert.Contains("[MainMenu]", screen);
+        Assert.DoesNotContain("[RaceSetup]", screen);
+
+        game.Run("click Pro");
+        game.Run("wait 1");
+        Assert.Contains("selected: Upgrade\n", game.Run("show"));
+        game.Run("key Backspace");
+        game.Run("wait 1");
+        screen = game.Run("show");
+        Assert.DoesNotContain("[ProUpgrade]", screen);
+        Assert.Contains("selected: Pro\n", screen);
+
+        EventSystem.current.SetSelectedGameObject(null);
+        game.Run("key DownArrow");
+        Assert.Contains("selected: Start\n", game.Run("show"));
+
+        game.Run("key Return");
+        game.Run("frames 2");
+        Assert.Equal("Game", EngineHost.SceneName);
+    }
+}
