@@ -194,10 +194,10 @@ public static class GameScene
 
         var banner = Screen<ProBannerAd>(canvas, "ProBannerAd");
         SingleOnly(banner.gameObject);
-        Btn(banner, "ProBanner", "NEVER STOP PRO: NO MORE ADS", banner.HandleClick);
+        Btn(banner, "ProBanner", "GO PRO: NO MORE ADS", banner.HandleClick);
 
         var pro = Screen<ProUpgradeOverlay>(canvas, "ProUpgrade");
-        Label(pro, "Title", "NEVER STOP PRO");
+        Label(pro, "Title", "PRO UPGRADE");
         var benefits = Label(pro, "Benefits", "");
         var upgrade = Btn(pro, "Upgrade", "", pro.HandleUpgradeButton);
         var price = Label(pro, "Price", "");

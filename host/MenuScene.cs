@@ -54,7 +54,6 @@ public static class MenuScene
         var pro = Add<ProUpgradeOverlay>(Obj("ProUpgrade", canvas));
 
         // Main menu.
-        Label(main, "Title", "NEVER STOP");
         var start = Btn(main, "Start", "START", main.HandleStartButton);
         Keys(start, main, "UISubmit");
         Keys(Btn(main, "Race", "RACE", main.HandleRaceButton), main, "menu");
@@ -86,13 +85,12 @@ public static class MenuScene
 
         // Credits.
         Label(credits, "Title", "CREDITS");
-        Label(credits, "Made", "A GAME BY SYMETRO");
         Label(credits, "Music", "MUSIC BY PLAYONLOOP.COM, LICENSED UNDER CC BY 3.0");
         var back = Btn(credits, "Back", "BACK", credits.HandleBackButton);
         Keys(back, credits, "UICancel");
         Btn(credits, "CC3", "CC BY 3.0", credits.HandleCC3);
         Btn(credits, "PlayOnLoop", "PLAYONLOOP.COM", credits.HandlePlayOnLoop);
-        Btn(credits, "SYMETRO", "SYMETRO", credits.HandleSYMETRO);
+        Btn(credits, "SYMETRO", "STUDIO", credits.HandleSYMETRO);
         Set(credits, "selectOnOpen", back);
 
         // Race setup.
@@ -133,7 +131,7 @@ public static class MenuScene
             "PLUG IN A CONTROLLER FOR EACH MORE PLAYER.");
 
         // The pro upgrade popup (it hides itself at start).
-        Label(pro, "Title", "NEVER STOP PRO");
+        Label(pro, "Title", "PRO UPGRADE");
         var benefits = Label(pro, "Benefits", "");
         var upgrade = Btn(pro, "Upgrade", "", pro.HandleUpgradeButton);
         var price = Label(pro, "Price", "");

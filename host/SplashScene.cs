@@ -14,7 +14,7 @@ public static class SplashScene
 
         var canvas = Obj("Splash");
         Add<CanvasScaler>(canvas);
-        Add<Text>(Obj("Logo", canvas), ("text", "SYMETRO"));
+        Add<Image>(Obj("Logo", canvas), ("sprite", Art.Sprite("Logo")));
         Add<LoadMenu>(Obj("LoadMenu"), ("delay", 1f));
         Add<SetApplicationFramerate>(Obj("ApplicationFramerate"));
 

@@ -1,0 +1,85 @@
+using System.Linq;
+using SYMETRO.Ads;
+using SYMETRO.SaveX;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+// Job 11, the pro upgrade, and the purchase check that stays closed without a paid purchase.
+public class Pro
+{
+    [Fact]
+    public void ThePopupShowsThePriceAndAnUnpaidPurchaseGivesTheButtonBack()
+    {
+        var game = Play.Boot();
+        game.Run("wait 2");
+        game.Run("click Pro");
+        game.Run("wait 1");
+        Assert.Contains("[ProUpgrade]\n  Title: NEVER STOP PRO\n  Benefits: - No more ads / - A golden trail for your ball\n" +
+            "  UpgradeLabel: Upgrade now\n  Price: " + StoreStandIn.TestPrice + "\n", game.Run("show"));
+
+        game.Run("click Upgrade");
+        game.Run("frames 2");
+        Assert.Contains(EngineHost.LogLines, l => l.EndsWith("not paid (stand-in store)"));
+        var screen = game.Run("show");
+        Assert.Contains("UpgradeLabel: Upgrade now\n  Price: " + StoreStandIn.TestPrice + "\n", screen);
+        Assert.Contains(" Upgrade,", screen);
+        Assert.False(ProController.Instance.isPro());
+        Assert.Equal(4, AdController.Instance.AvailablePlatforms.Length);
+    }
+
+    [Fact]
+    public void APaidPurchaseStopsTheAdsClosesThePopupPlaysTheRewardAndTakesTheMenuButton()
+    {
+        var game = Play.Boot();
+        game.Run("wait 2");
+        game.Run("click Start");
+        game.Run("frames 30");
+        // The pro ad opens the popup in a run.
+        AdController.Instance.AvailablePlatforms.Single(p => p.PlatformId == "pro").ShowInterestial();
+        game.Run("wait 1");
+        Assert.Contains("[ProUpgrade]", game.Run("show"));
+
+        StoreStandIn.TestApprovesPurchases = true;
+        game.Run("click Upgrade");
+        Assert.True(ProController.Instance.isPro());
+        Assert.Empty(AdController.Instance.AvailablePlatforms);
+        Assert.Contains("AdMob: banner admob-banner destroyed", EngineHost.LogLines);
+        var trail = GameObject.Find("Player").GetComponent<PlayerTrail>();
+        Assert.Equal(10, trail.maxTime);
+        game.Run("wait 1");
+        Assert.DoesNotContain("[ProUpgrade]", game.Run("show"));
+        Assert.Equal(1, Time.timeScale);
+
+        game.Run("scene Menu");
+        game.Run("frames 2");
+        var screen = game.Run("show");
+        Assert.Contains("[MainMenu]", screen);
+        Assert.DoesNotContain("GO PRO", screen);
+        Assert.Empty(AdController.Instance.AvailablePlatforms);
+    }
+
+    [Fact]
+    public void ProStaysLockedWithoutAPaidPurchase()
+    {
+        const string sku = MrRollerShopBackend.proUpgrade;
+        var game = Play.Boot();
+        game.Run("wait 2");
+        var shop = MrRollerShopBackend.Instance;
+        shop.buyEntitlement(sku);
+        shop.buyEntitlement(sku + ".other");
+        shop.restoreBuys();
+        // A save file edited by hand: the unlock value in clear, or another value under the encrypted name.
+        SaveFactory.SaveFile.SetString(sku, CryptoDecorator.Sha1Hash(sku + "cryptii"));
+        SaveFactory.CryptedSaveFile.SetString(CryptoDecorator.Sha1Hash(sku), "don't");
+        SaveFactory.CryptedSaveFile.SetString(sku, "true");
+        Assert.False(ProController.Instance.isPro());
+        game.Run("quit");
+
+        game = Play.Boot(Play.SaveFolder);
+        game.Run("wait 2");
+        Assert.False(ProController.Instance.isPro());
+        Assert.Contains("GO PRO", game.Run("show"));
+        Assert.Equal(4, AdController.Instance.AvailablePlatforms.Length);
+    }
+}
