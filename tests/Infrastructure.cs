@@ -17,5 +17,19 @@ public static class Play
         return new Commands();
     }
 
+    // Plays on until done, for at most the given seconds of game time, or of real time for an answer that comes
+    // from outside the engine.
+    public static bool Until(Commands game, Func<bool> done, float seconds, bool realTime = false)
+    {
+        var end = DateTime.UtcNow.AddSeconds(seconds);
+        for (float t = 0; !done(); t += 0.5f)
+        {
+            if (realTime ? DateTime.UtcNow > end : t >= seconds) return false;
+            game.Run(realTime ? "frames 1" : "wait 0.5");
+            if (realTime) System.Threading.Thread.Sleep(10);
+        }
+        return true;
+    }
+
     public static string SaveFolder => Environment.GetEnvironmentVariable("GAME_DATA_PATH");
 }

@@ -45,7 +45,7 @@ public class Pro
         Assert.True(ProController.Instance.isPro());
         Assert.Empty(AdController.Instance.AvailablePlatforms);
         Assert.Contains("AdMob: banner admob-banner destroyed", EngineHost.LogLines);
-        var trail = GameObject.Find("Player").GetComponent<PlayerTrail>();
+        var trail = Object.FindObjectOfType<SchweifProUpgrade>().GetComponent<PlayerTrail>();
         Assert.Equal(10, trail.maxTime);
         game.Run("wait 1");
         Assert.DoesNotContain("[ProUpgrade]", game.Run("show"));
