@@ -119,6 +119,7 @@ public class Ads
             admob += EngineHost.LogLines.Last().StartsWith("AdMob: interstitial") ? 1 : 0;
             unity += EngineHost.LogLines.Last().StartsWith("UnityAds: ad shown") ? 1 : 0;
         }
+        System.IO.File.WriteAllLines("/tmp/adslog.txt", EngineHost.LogLines.TakeLast(40));
         Assert.Equal(400, admob + unity);
         Assert.InRange(admob, 255, 345);
 

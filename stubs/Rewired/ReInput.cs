@@ -117,14 +117,6 @@ namespace Rewired {
             };
         }
 
-        // Plugs a joystick into the first player without one; returns that player's id, or -1 when all have one.
-        public static int HostConnectJoystick() {
-            var player = players.Players.FirstOrDefault(p => p.controllers.joystickCount == 0);
-            if (player == null) return -1;
-            HostConnectJoystick(player.id);
-            return player.id;
-        }
-
         public static void HostConnectJoystick(int playerId) {
             var joystick = new Joystick(nextJoystickId++);
             players.GetPlayer(playerId).controllers.joysticks.Add(joystick);
