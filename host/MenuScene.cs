@@ -59,6 +59,8 @@ public static class MenuScene
         Keys(Btn(main, "Race", "RACE", main.HandleRaceButton), main, "menu");
         Btn(main, "Credits", "CREDITS", main.HandleCreditsButton);
         Btn(main, "Leaderboard", "LEADERBOARD", main.HandleLeaderboardButton);
+        // Wired to the kept SocialManager: the copy this scene brings on a later load removes itself.
+        Btn(main, "Achievements", "ACHIEVEMENTS", () => SocialManager.Instance.showArchivements());
         var restore = Btn(main, "Restore", "RESTORE PURCHASES", main.HandleRestoreButton);
         var video = Obj("Video", main.gameObject);
         var toggle = Add<Toggle>(video);

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using SYMETRO.Ads;
 using SYMETRO.Ads.AdPlatforms;
@@ -40,7 +39,7 @@ public class Ads
         game.Run("frames 2");
         Assert.Contains("AdMob: banner admob-banner shown at Bottom", EngineHost.LogLines);
 
-        var over = Play.Until(game, () => Object.FindObjectOfType<GameOverGUI>().visible(), 120);
+        var over = Play.Until(game, () => GameController.Instance.GameIsOver, 120);
         Assert.True(over, "the run ended");
         Assert.Contains("AdMob: banner admob-banner destroyed", EngineHost.LogLines);
         Assert.Equal(0, Watched());
@@ -119,18 +118,19 @@ public class Ads
             admob += EngineHost.LogLines.Last().StartsWith("AdMob: interstitial") ? 1 : 0;
             unity += EngineHost.LogLines.Last().StartsWith("UnityAds: ad shown") ? 1 : 0;
         }
-        System.IO.File.WriteAllLines("/tmp/adslog.txt", EngineHost.LogLines.TakeLast(40));
         Assert.Equal(400, admob + unity);
         Assert.InRange(admob, 255, 345);
 
-        // The AdMob interstitial was shown and not loaded again: only Unity Ads is ready.
-        int before = unity;
+        // Without loading again, AdMob has at most its one loaded interstitial left: the rest goes to Unity Ads.
+        int unityBefore = unity, admobBefore = admob;
         for (int i = 0; i < 20; i++)
         {
             ads.ShowInterestial();
+            admob += EngineHost.LogLines.Last().StartsWith("AdMob: interstitial") ? 1 : 0;
             unity += EngineHost.LogLines.Last().StartsWith("UnityAds: ad shown") ? 1 : 0;
         }
-        Assert.Equal(before + 20, unity);
+        Assert.InRange(admob - admobBefore, 0, 1);
+        Assert.Equal(20, admob - admobBefore + unity - unityBefore);
     }
 
     [Fact]

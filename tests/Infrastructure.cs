@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // The engine stand-in is one global state: the tests run one at a time.
@@ -11,11 +12,17 @@ public static class Play
     // the game started as the program starts it; the Commands drive it as the player's input does.
     public static Commands Boot(string saveFolder = null)
     {
-        saveFolder ??= Directory.CreateTempSubdirectory("never-stop-test-").FullName;
+        if (saveFolder == null)
+        {
+            if (made != null) Directory.Delete(made, true);
+            saveFolder = made = Directory.CreateTempSubdirectory("never-stop-test-").FullName;
+        }
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", saveFolder);
         Scenes.Boot();
         return new Commands();
     }
+
+    static string made;
 
     // Plays on until done, for at most the given seconds of game time, or of real time for an answer that comes
     // from outside the engine.
@@ -30,6 +37,10 @@ public static class Play
         }
         return true;
     }
+
+    // The names of the buttons that "show" lists as clickable.
+    public static string[] Buttons(string screen) =>
+        screen.Split('\n').First(l => l.StartsWith("buttons:")).Substring(8).Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
 
     public static string SaveFolder => Environment.GetEnvironmentVariable("GAME_DATA_PATH");
 }

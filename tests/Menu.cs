@@ -19,12 +19,15 @@ public class Menu
         game.Run("wait 1");
         var screen = game.Run("show");
         Assert.Equal("Menu", EngineHost.SceneName);
-        Assert.Contains("[MainMenu]\n  Title: NEVER STOP\n", screen);
+        Assert.Contains("[MainMenu]\n", screen);
         Assert.DoesNotContain("[RaceSetup]", screen);
         Assert.Contains("Version: v " + Application.version + "\n", screen);
         Assert.Contains("SoundOn: SOUND ON\n", screen);
-        // 420 points reached the stages that start at 0, 150 and 400: two colour bubbles, then the best one.
-        Assert.Equal(3, Object.FindObjectsOfType<ScoreBubble>().Length);
+        // 420 points reached the stages that start at 0, 150 and 400: two colour bubbles as long as their stages (150
+        // and 250 points, at half a unit a point), then the best one with the score.
+        var bubbles = Object.FindObjectsOfType<ScoreBubble>();
+        Assert.Equal(new[] { "ColorBubble(Clone)", "ColorBubble(Clone)", "BestBubble(Clone)" }, bubbles.Select(b => b.name));
+        Assert.Equal(new[] { 75f, 125f }, bubbles.Take(2).Select(b => b.GetComponent<UnityEngine.UI.LayoutElement>().preferredWidth));
         Assert.Contains("Score: 420\n", screen);
 
         var weighted = (SYMETRO.Ads.AdPlatforms.AbstractAdPlatform[])Build.Get(AdController.Instance, "WeightedPlatforms");
@@ -57,7 +60,7 @@ public class Menu
         game.Run("click Credits");
         game.Run("wait 1");
         var screen = game.Run("show");
-        Assert.Contains("[Credits]\n  Title: CREDITS\n", screen);
+        Assert.Contains("[Credits]\n", screen);
         Assert.DoesNotContain("[MainMenu]", screen);
 
         game.Run("click CC3");

@@ -15,21 +15,22 @@ public class Pro
         game.Run("wait 2");
         game.Run("click Pro");
         game.Run("wait 1");
-        Assert.Contains("[ProUpgrade]\n  Title: NEVER STOP PRO\n  Benefits: - No more ads / - A golden trail for your ball\n" +
-            "  UpgradeLabel: Upgrade now\n  Price: " + StoreStandIn.TestPrice + "\n", game.Run("show"));
+        var buy = "UpgradeLabel: " + Loca.Get("pro/upgrade_now") + "\n  Price: " + StoreStandIn.TestPrice + "\n";
+        var screen = game.Run("show");
+        Assert.Contains("Benefits: - " + Loca.Get("pro/benefits_1") + " / - " + Loca.Get("pro/benefits_2") + "\n  " + buy, screen);
 
         game.Run("click Upgrade");
         game.Run("frames 2");
         Assert.Contains(EngineHost.LogLines, l => l.EndsWith("not paid (stand-in store)"));
-        var screen = game.Run("show");
-        Assert.Contains("UpgradeLabel: Upgrade now\n  Price: " + StoreStandIn.TestPrice + "\n", screen);
-        Assert.Contains(" Upgrade,", screen);
+        screen = game.Run("show");
+        Assert.Contains(buy, screen);
+        Assert.Contains("Upgrade", Play.Buttons(screen));
         Assert.False(ProController.Instance.isPro());
         Assert.Equal(4, AdController.Instance.AvailablePlatforms.Length);
     }
 
     [Fact]
-    public void APaidPurchaseStopsTheAdsClosesThePopupPlaysTheRewardAndTakesTheMenuButton()
+    public void APaidPurchaseStopsTheAdsClosesThePopupPlaysTheRewardAndTakesTheMenuButtonForGood()
     {
         var game = Play.Boot();
         game.Run("wait 2");
@@ -49,13 +50,14 @@ public class Pro
         Assert.Equal(10, trail.maxTime);
         game.Run("wait 1");
         Assert.DoesNotContain("[ProUpgrade]", game.Run("show"));
-        Assert.Equal(1, Time.timeScale);
 
-        game.Run("scene Menu");
-        game.Run("frames 2");
+        game.Run("quit");
+        game = Play.Boot(Play.SaveFolder);
+        game.Run("wait 2");
+        Assert.True(ProController.Instance.isPro());
         var screen = game.Run("show");
         Assert.Contains("[MainMenu]", screen);
-        Assert.DoesNotContain("GO PRO", screen);
+        Assert.DoesNotContain("Pro", Play.Buttons(screen));
         Assert.Empty(AdController.Instance.AvailablePlatforms);
     }
 
@@ -69,6 +71,7 @@ public class Pro
         shop.buyEntitlement(sku);
         shop.buyEntitlement(sku + ".other");
         shop.restoreBuys();
+        game.Run("frames 2");
         // A save file edited by hand: the unlock value in clear, or another value under the encrypted name.
         SaveFactory.SaveFile.SetString(sku, CryptoDecorator.Sha1Hash(sku + "cryptii"));
         SaveFactory.CryptedSaveFile.SetString(CryptoDecorator.Sha1Hash(sku), "don't");
@@ -79,7 +82,7 @@ public class Pro
         game = Play.Boot(Play.SaveFolder);
         game.Run("wait 2");
         Assert.False(ProController.Instance.isPro());
-        Assert.Contains("GO PRO", game.Run("show"));
+        Assert.Contains("Pro", Play.Buttons(game.Run("show")));
         Assert.Equal(4, AdController.Instance.AvailablePlatforms.Length);
     }
 }

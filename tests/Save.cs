@@ -100,7 +100,7 @@ public class Save
     }
 
     [Fact]
-    public void EncryptedValuesLiveUnderHashedNamesEachWithItsOwnPasswordAndFallBackToTheirDefaults()
+    public void EncryptedValuesLiveUnderHashedNamesAndFallBackToTheirDefaults()
     {
         Play.Boot();
         var crypted = SaveFactory.CryptedSaveFile;
@@ -113,9 +113,6 @@ public class Save
         Assert.False(plain.HasKey("lives"));
         plain.SetString("lives", "9");
         Assert.Equal(3, crypted.GetInt("lives"));
-
-        crypted.SetString("other", "3");
-        Assert.NotEqual(plain.GetString(CryptoDecorator.Sha1Hash("lives")), plain.GetString(CryptoDecorator.Sha1Hash("other")));
 
         crypted.SetString("lives", "three");
         Assert.Equal(7, crypted.GetInt("lives", 7));

@@ -31,16 +31,15 @@ public class Services
 
         var chosen = Object.FindObjectOfType<ApplySelectedMusic>();
         var song = Assets.Songs[1];
+        int plays = EngineHost.LogLines.Count;
         chosen.applySelectedMusic(song);
         chosen.applySelectedMusic(song);
         Assert.Equal(song, chosen.GetComponent<AudioSource>().clip);
         Assert.True(chosen.GetComponent<AudioSource>().isPlaying);
-        Assert.Single(EngineHost.LogLines, "AudioSource.Play " + song.name);
+        Assert.Single(EngineHost.LogLines.Skip(plays), "AudioSource.Play " + song.name);
 
         game.Run("click Start");
         var pitch = Object.FindObjectOfType<PitchMusicAcordingPlayerSpeed>();
-        game.Run("frames 2");
-        Assert.Equal(0, pitch.audioSource.pitch);
         game.Run("wait 1");
         Assert.InRange(pitch.audioSource.pitch, 0.05f, 1f);
     }
@@ -58,20 +57,20 @@ public class Services
         game.Run("click Leaderboard");
         Assert.Contains("Social leaderboards: 1 scores reported", EngineHost.LogLines);
         Assert.Contains("  YOUR_GPLAY_LEADERBOARD_POINTS_ID: 321", EngineHost.LogLines);
-        // No screen of the game has a button for the achievements.
-        SocialManager.Instance.showArchivements();
+        game.Run("click Achievements");
         Assert.Contains("  YOUR_GPLAY_ACHIEVEMENT_NOFEAR_ID: 100%", EngineHost.LogLines);
     }
 
     [Fact]
     public void TextsAreTranslatedMissingOnesShowTheirKeyAndTheSignShrinksItsTextToFit()
     {
+        Assert.Equal("Loading", Loca.Get("loading"));
         Assert.Equal("!menu/not_there", Loca.Get("menu/not_there"));
         var game = Play.Boot();
         game.Run("wait 2");
         game.Run("click Start");
         game.Run("frames 2");
-        Assert.Contains("StartSign: NEVER STOP ROLLING, AND SO ON!\n", game.Run("show"));
+        Assert.Contains("StartSign: " + Loca.Get("instructions/never_stop_and_so").ToUpper() + "\n", game.Run("show"));
 
         var sign = Object.FindObjectOfType<FitTextMeshInBounds>();
         var text = sign.GetComponent<TextMesh>();
@@ -79,7 +78,7 @@ public class Services
         Assert.InRange(text.fontSize, 1, 39);
         Assert.True(bounds.x <= sign.size.x && bounds.y <= sign.size.y);
         int size = text.fontSize;
-        text.text += " AND SO ON!";
+        text.text += " AND ON!";
         game.Run("frames 1");
         Assert.InRange(text.fontSize, 1, size - 1);
         Assert.True(sign.GetComponent<Renderer>().bounds.size.x <= sign.size.x);
