@@ -72,7 +72,7 @@ public static class GameParts
     }
 
     // A button with its label (a child Text named after it), calling onClick when pressed.
-    public static Button Btn(Component parent, string name, string label, Action onClick, float x = 0, float y = 0)
+    public static Button Btn(Component parent, string name, string label, Action onClick = null, float x = 0, float y = 0)
     {
         var go = Obj(name, parent.gameObject, x, y);
         Add<Image>(go);
@@ -91,6 +91,34 @@ public static class GameParts
                 ("screenNeedsToBeOpen", screen));
         Add<Animator>(b.gameObject);
         Add<ButtonTransition>(b.gameObject);
+    }
+
+    // The colour scheme switcher with the shared schemes; forceBestColor shows the best colour reached (the menu).
+    public static void Switcher(bool forceBestColor) =>
+        Add<ColorSchemeSwitcher>(Obj("ColorSchemeSwitcher"),
+            ("forceBestColor", forceBestColor),
+            ("progression", Assets.Progression),
+            ("multiplayerSchemes", Assets.Schemes),
+            ("worldMaterial", Assets.WorldMaterial),
+            ("worldLineMaterial", Assets.WorldLineMaterial),
+            ("otherWorldMaterial", Assets.OtherWorldMaterial));
+
+    // The pro upgrade popup's contents (the popup hides itself at start).
+    public static void ProPopup(ProUpgradeOverlay pro)
+    {
+        Label(pro, "Title", "PRO UPGRADE");
+        var benefits = Label(pro, "Benefits", "");
+        var upgrade = Btn(pro, "Upgrade", "", pro.HandleUpgradeButton);
+        var price = Label(pro, "Price", "");
+        var close = Btn(pro, "Close", "CLOSE", pro.HandleCloseButton);
+        Keys(close, pro, "UICancel");
+        Set(pro, "benefitsText", benefits);
+        Set(pro, "upgradeButtonText", upgrade.GetComponentInChildren<Text>());
+        Set(pro, "priceText", price);
+        pro.closeButton = close;
+        pro.upgradeButton = upgrade;
+        pro.closeButtonDelay = 0;
+        Set(pro, "selectOnOpen", upgrade);
     }
 
     // A screen one level inside the canvas; hidden ones are scaled to nothing, as saved.

@@ -39,13 +39,7 @@ public static class GameScene
         Add<GameController>(controller);
         Add<ForceTimeScale>(controller);
         Add<SoundSpawner>(Obj("SoundSpawner"), ("defaultVolumeOverride", 1f));
-        Add<ColorSchemeSwitcher>(Obj("ColorSchemeSwitcher"),
-            ("forceBestColor", false),
-            ("progression", Assets.Progression),
-            ("multiplayerSchemes", Assets.Schemes),
-            ("worldMaterial", Assets.WorldMaterial),
-            ("worldLineMaterial", Assets.WorldLineMaterial),
-            ("otherWorldMaterial", Assets.OtherWorldMaterial));
+        Switcher(false);
         var points = Add<PointsAccumulator>(Obj("Points"), ("pointsPerMeter", 10));
 
         // The camera: follows the ball (and its focus point ahead), zooms out with speed; its effects follow the ball.
@@ -197,19 +191,7 @@ public static class GameScene
         Btn(banner, "ProBanner", "GO PRO: NO MORE ADS", banner.HandleClick);
 
         var pro = Screen<ProUpgradeOverlay>(canvas, "ProUpgrade");
-        Label(pro, "Title", "PRO UPGRADE");
-        var benefits = Label(pro, "Benefits", "");
-        var upgrade = Btn(pro, "Upgrade", "", pro.HandleUpgradeButton);
-        var price = Label(pro, "Price", "");
-        var close = Btn(pro, "Close", "CLOSE", pro.HandleCloseButton);
-        Keys(close, pro, "UICancel");
-        Set(pro, "benefitsText", benefits);
-        Set(pro, "upgradeButtonText", upgrade.GetComponentInChildren<Text>());
-        Set(pro, "priceText", price);
-        pro.closeButton = close;
-        pro.upgradeButton = upgrade;
-        pro.closeButtonDelay = 0;
-        Set(pro, "selectOnOpen", upgrade);
+        ProPopup(pro);
 
         // The race's end: the results (a PlayerStatDisplay per racer), and the series winner's screen.
         var raceFinish = Screen<RaceFinishGUI>(canvas, "RaceFinishGUI");

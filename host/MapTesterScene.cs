@@ -1,5 +1,6 @@
 using UnityEngine;
 using static Build;
+using static GameParts;
 
 // "MapTester": the designer's preview. MapPlacementTester shows a segment and the one that would follow it, side by
 // side, from the MapGenerator's list (the Game's segments); the arrow keys and space change them, labels name them.
@@ -18,13 +19,7 @@ public static class MapTesterScene
         var segments = Segments.Make(dust, pickup);
 
         // The segments' colour appliers need a switcher; the best colour is enough here.
-        Add<ColorSchemeSwitcher>(Obj("ColorSchemeSwitcher"),
-            ("forceBestColor", true),
-            ("progression", Assets.Progression),
-            ("multiplayerSchemes", Assets.Schemes),
-            ("worldMaterial", Assets.WorldMaterial),
-            ("worldLineMaterial", Assets.WorldLineMaterial),
-            ("otherWorldMaterial", Assets.OtherWorldMaterial));
+        Switcher(true);
         var holder = Obj("MapHolder");
         Add<MapHolder>(holder);
         var tester = Obj("MapTester");

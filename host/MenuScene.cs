@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -8,6 +6,7 @@ using SYMETRO.Ads;
 using SYMETRO.Ads.AdPlatforms;
 using SYMETRO.SaveX;
 using static Build;
+using static GameParts;
 
 // "Menu": the menu screens and the services that stay from here on. The services come first, so that their
 // singletons are set up (and kept) before the screens look for them; the ones that stay guard themselves against the
@@ -21,13 +20,7 @@ public static class MenuScene
         Add<ForceTimeScale>(Obj("ForceTimeScale"));
         Services();
 
-        Add<ColorSchemeSwitcher>(Obj("ColorSchemeSwitcher"),
-            ("forceBestColor", true),
-            ("progression", Assets.Progression),
-            ("multiplayerSchemes", Assets.Schemes),
-            ("worldMaterial", Assets.WorldMaterial),
-            ("worldLineMaterial", Assets.WorldLineMaterial),
-            ("otherWorldMaterial", Assets.OtherWorldMaterial));
+        Switcher(true);
         var cam = Obj("Main Camera");
         cam.transform.localPosition = new Vector3(0, 0, -10);
         Add<Camera>(cam);
@@ -133,19 +126,7 @@ public static class MenuScene
             "PLUG IN A CONTROLLER FOR EACH MORE PLAYER.");
 
         // The pro upgrade popup (it hides itself at start).
-        Label(pro, "Title", "PRO UPGRADE");
-        var benefits = Label(pro, "Benefits", "");
-        var upgrade = Btn(pro, "Upgrade", "", pro.HandleUpgradeButton);
-        var price = Label(pro, "Price", "");
-        var close = Btn(pro, "Close", "CLOSE", pro.HandleCloseButton);
-        Keys(close, pro, "UICancel");
-        Set(pro, "benefitsText", benefits);
-        Set(pro, "upgradeButtonText", upgrade.GetComponentInChildren<Text>());
-        Set(pro, "priceText", price);
-        pro.closeButton = close;
-        pro.upgradeButton = upgrade;
-        pro.closeButtonDelay = 0;
-        Set(pro, "selectOnOpen", upgrade);
+        ProPopup(pro);
 
         Add<DefaultSelectedObject>(events, ("SelectOnStart", true), ("defaultObject", start), ("secondaryObject", race));
     }
@@ -244,37 +225,5 @@ public static class MenuScene
         Keys(go, screen, "UISubmit", "UICancel");
         Set(screen, "nextScreen", next);
         Set(screen, "selectOnOpen", go);
-    }
-
-    static Text Label(Component parent, string name, string text) => Label(parent.gameObject, name, text);
-
-    static Text Label(GameObject parent, string name, string text)
-    {
-        var t = Add<Text>(Obj(name, parent));
-        t.text = text;
-        if (name == "Title") Add<ApplyColorSettingToText>(t.gameObject, ("colorToTake", ColorCategory.Themed_Interface_Text));
-        return t;
-    }
-
-    // A button with its label (a child Text named after it), calling onClick when pressed.
-    static Button Btn(Component parent, string name, string label, Action onClick = null)
-    {
-        var go = Obj(name, parent.gameObject);
-        Add<Image>(go);
-        Add<ApplyColorSettingToUiImage>(go, ("colorToTake", ColorCategory.Themed_Interface_Background));
-        var b = Add<Button>(go);
-        if (onClick != null) b.onClick.AddListener(() => onClick());
-        if (label != null) Label(go, name + "Label", label);
-        return b;
-    }
-
-    // The keys (Rewired actions UISubmit, UICancel or menu) that press the button while its screen is open.
-    static void Keys(Button b, AbstractGUIScreen screen, params string[] actions)
-    {
-        var type = typeof(KeyActivatedButton).GetNestedType("ButtonType", BindingFlags.NonPublic);
-        foreach (var a in actions)
-            Add<KeyActivatedButton>(b.gameObject, ("buttonActivator", Enum.Parse(type, a)), ("screenNeedsToBeOpen", screen));
-        Add<Animator>(b.gameObject);
-        Add<ButtonTransition>(b.gameObject);
     }
 }
