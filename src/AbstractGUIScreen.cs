@@ -106,6 +106,9 @@ public class AbstractGUIScreen : MonoBehaviour {
 	 * Hides the screen. To open it again, use show()
 	 */
 	public void hide(bool instant=false, float delay=0) {
+		// As in show: a running open tween would otherwise outlast the close.
+		Go.killAllTweensWithTarget(transform);
+
 		animator = GetComponent<Animator>();
 		if (animator != null) {
 			animator.SetBool(animIdInstant, instant);

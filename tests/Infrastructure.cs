@@ -15,7 +15,7 @@ public static class Play
         if (saveFolder == null)
         {
             if (made != null) Directory.Delete(made, true);
-            saveFolder = made = Directory.CreateTempSubdirectory("never-stop-test-").FullName;
+            saveFolder = made = Directory.CreateTempSubdirectory("game-test-").FullName;
         }
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", saveFolder);
         Scenes.Boot();
