@@ -29,6 +29,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The objects of the engine before are gone: references the game still holds to them equal null.
+            foreach (var o in objects) o.destroyed = true;
+            foreach (var c in comps) c.destroyed = true;
             objects.Clear(); comps.Clear(); coroutines.Clear(); deferred.Clear(); toDestroy.Clear(); scenes.Clear();
             sceneToLoad = null; SceneName = null; frame = 0; assetDepth = 0; deferDepth = 0;
             Time.Reset();
