@@ -1,10 +1,8 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using SYMETRO.Ads;
 using SYMETRO.Ads.AdPlatforms;
-using SYMETRO.SaveX;
 using static Build;
 using static GameParts;
 
@@ -131,7 +129,7 @@ public static class MenuScene
         Add<DefaultSelectedObject>(events, ("SelectOnStart", true), ("defaultObject", start), ("secondaryObject", race));
     }
 
-    // The services that stay: ads, sign-in, shop, pro, analytics, players, input, music, the save file.
+    // The services that stay: ads, sign-in, shop, pro, analytics, players, input.
     static void Services()
     {
         var ads = Obj("AdController");
@@ -149,15 +147,7 @@ public static class MenuScene
         Add<ActivePlayerManager>(Obj("ActivePlayerManager"),
             ("defaultColors", Assets.PlayerSchemes), ("defaultPlayerColor", new[] { 0, 1, 2, 3 }));
         Add<InputStateManager>(Obj("InputStateManager"));
-        Add<SongChanger>(Obj("SongChanger"), ("songs", Assets.Songs), ("SongsToPlayPeforeRepeatable", 1), ("songDuration", 60f));
 
-        // BatchSaver has no guard of its own: its object is in the scene only until it is kept.
-        if (!EngineHost.Objects.Any(o => o != null && o.GetComponent<SaveAndCloseFileSystemOnDestroy>() != null))
-        {
-            var save = Obj("SaveX");
-            Add<SaveAndCloseFileSystemOnDestroy>(save);
-            Add<BatchSaver>(save);
-        }
         Add<SetFramerate>(Obj("Framerate"), ("frameRate", 60));
     }
 

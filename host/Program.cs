@@ -12,8 +12,8 @@ public static class Program
         string line;
         while (!commands.HasQuit && (line = Console.ReadLine()) != null)
         {
-            line = line.Trim();
-            if (line.Length == 0 || line.StartsWith("#")) continue;
+            line = line.Split('#')[0].Trim();
+            if (line.Length == 0) continue;
             Console.WriteLine("> " + line);
             Console.Write(commands.Run(line));
             Console.Out.Flush();

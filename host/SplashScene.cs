@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using SYMETRO.SaveX;
 using static Build;
 
 // "Splash", the first scene: the studio's logo, the loading screen's TransitionManager (no Animator, so a transition
@@ -32,5 +33,12 @@ public static class SplashScene
             ("backgroundMusics", Assets.Songs));
         Add<AudioSource>(settings, ("loop", true), ("playOnAwake", false));
         Add<ApplySelectedMusic>(settings);
+
+        // The music that changes every minute, and the save file's batch saver and closer: neither has a guard of
+        // its own against the copy a second load would add.
+        Add<SongChanger>(Obj("SongChanger"), ("songs", Assets.Songs), ("SongsToPlayPeforeRepeatable", 1), ("songDuration", 60f));
+        var save = Obj("SaveX");
+        Add<SaveAndCloseFileSystemOnDestroy>(save);
+        Add<BatchSaver>(save);
     }
 }

@@ -41,10 +41,7 @@ public class BestScoreBar : MonoBehaviour {
         // with the score.
         for (int i = 0; i < sortedProgression.Count; i++) {
             if (i < sortedProgression.Count - 1) {
-                float size = sortedProgression[i + 1].startPoints;
-                if (i > 0) {
-                    size -= sortedProgression[i].startPoints;
-                }
+                float size = sortedProgression[i].length;
                 var bubble = PlaceABubble(colorBubblePrefab);
                 bubble.ApplyColor(sortedProgression[i].schema);
                 bubble.ApplySize(size * barSizeMultiple);

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using SYMETRO.Ads;
 
@@ -21,9 +22,13 @@ public class GameController : GameObjectSingleton<GameController> {
         get { return false; }
     }
 
-    void Start () {
+    private float timeScaleBeforePause = 1;
+
+    IEnumerator Start () {
         // The banner and the interstitial belong to single-player runs; GameOverGUI takes the
-        // banner down again and shows the preloaded interstitial.
+        // banner down again and shows the preloaded interstitial. They are asked for a frame
+        // later, once the scene's own Start calls (ProBannerAd hides itself there) have run.
+        yield return null;
         if (!GameObjectSingleton<NextGameMode>.Instance.Multiplayer && AdController.Instance != null)
         {
             AdController.Instance.PreloadInterestial();
@@ -51,13 +56,19 @@ public class GameController : GameObjectSingleton<GameController> {
 
     public void pauseGame()
     {
+        // A second pause keeps the time scale saved by the first.
+        if (!isPaused)
+        {
+            timeScaleBeforePause = Time.timeScale;
+        }
         Time.timeScale = 0;
         isPaused = true;
     }
 
     public void continueGame()
     {
-        Time.timeScale = 1;
+        // Gives back a running slow motion too.
+        Time.timeScale = timeScaleBeforePause;
         isPaused = false;
     }
 

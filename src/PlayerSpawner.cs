@@ -28,7 +28,6 @@ public class PlayerSpawner : MonoBehaviour
             counter++;
         }
 
-        int id = 0;
         foreach (var player in playerInfos)
         {
             // The int overload excludes the upper bound, and the drawn slot is removed, so no two
@@ -52,9 +51,8 @@ public class PlayerSpawner : MonoBehaviour
             BallInput input = newPlayer.GetComponent<BallInput>();
             if (input != null)
             {
-                // The id follows list order, not the shuffled slot, so controls stay tied to the
-                // player's list position.
-                input.PlayerId = id;
+                // The player's own id, not the shuffled slot, so controls stay tied to the player.
+                input.PlayerId = player.Id;
             }
             PlayerName name = newPlayer.GetComponent<PlayerName>();
             if (name != null)
@@ -70,8 +68,6 @@ public class PlayerSpawner : MonoBehaviour
 
             PlayerStartNameIndicator start = Instantiate(startNamePrefab);
             start.SetName(player, newPlayer.transform);
-
-            id++;
         }
 
         // Called once, only after every player is placed.

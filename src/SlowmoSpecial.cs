@@ -16,6 +16,7 @@ public class SlowmoSpecial : IObjectAddedToPool {
 	{
 		Go.killAllTweensWithTarget(transform);
 		transform.localScale = initalScale;
+		claimed = false;
 	}
 
 	private void Start()

@@ -16,20 +16,21 @@ public static class Race
     public static KeepItRollingPlayer Racer(string name) =>
         Object.FindObjectsOfType<KeepItRollingPlayer>().Single(p => p.GetComponent<PlayerName>().MyName == name);
 
-    // From the menu's race setup with the given joysticks plugged in, into the race; then on until a stall would end
-    // a racer (3 s of game time after the racers start, past the slow start).
-    public static Commands Start(int pads, System.Action beforeMenu = null)
+    // From the menu's race setup with the given joysticks plugged in (and one of them unplugged again), into the race;
+    // then on until a stall would end a racer (3 s of game time after the racers start, past the slow start).
+    public static Commands Start(int pads, System.Action beforeMenu = null, int unplugged = 0)
     {
         var game = Play.Boot();
         game.Run("wait 1.5");
         beforeMenu?.Invoke();
         for (int i = 1; i <= pads; i++) game.Run("pad " + i + " connect");
+        if (unplugged > 0) game.Run("pad " + unplugged + " disconnect");
         game.Run("click Race");
         game.Run("wait 1");
         game.Run("click Race");
         game.Run("frames 3");
         Assert.Equal("Game", EngineHost.SceneName);
-        Assert.Equal(pads + 1, Object.FindObjectsOfType<KeepItRollingPlayer>().Length);
+        Assert.Equal(unplugged > 0 ? pads : pads + 1, Object.FindObjectsOfType<KeepItRollingPlayer>().Length);
         float start = Time.time;
         Assert.True(Play.Until(game, () => Time.time > start + 3.1f, 15));
         return game;
@@ -130,13 +131,17 @@ public class GameRace
     [Fact]
     public void TheLastRacerRollingWinsTheResultsCountTheWinsAndTheSeriesWinnerResetsThem()
     {
-        // A series to 3 wins in which both players have won twice.
-        var game = Race.Start(1, () =>
+        // A series to 3 wins in which both players have won twice: player 1 at the keyboard and player 3 at joystick 2,
+        // joystick 1 unplugged.
+        var game = Race.Start(2, () =>
         {
             MultiplayerSavedRoundManager.Instance.HasACurrentSavedGame = true;
             ActivePlayerManager.SaveWins(0, 2);
-            ActivePlayerManager.SaveWins(1, 2);
-        });
+            ActivePlayerManager.SaveWins(2, 2);
+        }, 1);
+        game.Run("pad 2 Jump");
+        Assert.Equal(2, Race.Racer("Player 3").GetComponent<TokenBank>().CurrentTokens);
+        Assert.Equal(3, Race.Racer("Player 1").GetComponent<TokenBank>().CurrentTokens);
         var (loser, winner) = (Race.Rolling()[0], Race.Rolling()[1]);
         Race.Stall(loser);
         game.Run("frames 3");
@@ -150,7 +155,7 @@ public class GameRace
         var screen = game.Run("show");
         Assert.Contains("[FinalRaceWinnerGUI]\n  FinalWinnerText: " + winner + " HAS WON!\n", screen);
         Assert.DoesNotContain("[RaceFinishGUI]", screen);
-        Assert.False(SaveFactory.CryptedSaveFile.HasKey("0_Wins") || SaveFactory.CryptedSaveFile.HasKey("1_Wins"));
+        Assert.False(SaveFactory.CryptedSaveFile.HasKey("0_Wins") || SaveFactory.CryptedSaveFile.HasKey("2_Wins"));
         Assert.False(MultiplayerSavedRoundManager.Instance.HasACurrentSavedGame);
 
         game.Run("click FinalBack");

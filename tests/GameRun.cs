@@ -34,12 +34,13 @@ public static class Roll
 
     static int placed;
 
-    // A copy of one of the game's own segment prefabs, set up high above the map (and the given distance ahead) with its
+    // A copy of one of the game's own segment prefabs (pooled: from the map's pool, as the map takes them), set up high above the map (and the given distance ahead) with its
     // slope, with the ball put at (x, y) on it, rolling at (vx, vy) along it, and the camera on the ball.
-    public static Transform Place(string segment, float x, float y, float vx, float vy = 0, float ahead = 0)
+    public static Transform Place(string segment, float x, float y, float vx, float vy = 0, float ahead = 0, bool pooled = false)
     {
         var prefab = Object.FindObjectOfType<MapGenerator>().mapSegments.First(s => s.name == segment);
-        var copy = Object.Instantiate(prefab).transform;
+        var copy = pooled ? Object.FindObjectOfType<GameObjectPool>().requestInstance(prefab.transform) : Object.Instantiate(prefab).transform;
+        copy.gameObject.SetActive(true);
         copy.position = new Vector3(Ball.transform.position.x + ahead, 100 + 40 * (++placed % 10), 0);
         copy.rotation = Object.FindObjectOfType<MapHolder>().transform.rotation;
         Ball.transform.position = copy.TransformPoint(new Vector3(x, y, 0));
@@ -186,18 +187,29 @@ public class GameRun
         Assert.Contains("InstructionsText: <size=12>Instructions:</size> / Collect the star for bonus points\n", game.Run("show"));
         Assert.Equal(1, SaveFactory.SaveFile.GetInt("showed_star_instructions", 0));
 
-        // The hourglass halves the game's speed for 2 s of game time, and shows its hint.
-        Roll.Place("Hourglass", -13, 0.5f, 10);
+        // The hourglass halves the game's speed for 2 s of game time, and shows its hint; a pause keeps the slow motion.
+        var glass = Roll.Place("Hourglass", -13, 0.5f, 10, pooled: true);
         game.Run("frames 20");
         Assert.Equal(0.5f, Time.timeScale);
         Assert.Equal(0.01f, Time.fixedDeltaTime, 4);
         Assert.Contains("/ The hourglass slows time down\n", game.Run("show"));
+        game.Run("key Escape");
+        Assert.Equal(0f, Time.timeScale);
+        game.Run("wait 1");
+        game.Run("key Escape");
+        Assert.Equal(0.5f, Time.timeScale);
         Roll.Place("Flat", -14, 0.5f, 10);
         game.Run("wait 3.5");
         Assert.Equal(0.5f, Time.timeScale);
         game.Run("wait 0.6");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0.02f, Time.fixedDeltaTime, 4);
+
+        // Back in the map's pool and taken again, the same hourglass slows time again.
+        Object.FindObjectOfType<GameObjectPool>().addInstanceToPool(glass);
+        Assert.Same(glass, Roll.Place("Hourglass", -13, 0.5f, 10, pooled: true));
+        game.Run("frames 20");
+        Assert.Equal(0.5f, Time.timeScale);
         Assert.False(GameController.Instance.isGameOver());
     }
 
@@ -278,6 +290,8 @@ public class GameRun
         game.Run("wait 1");
         Assert.Equal("Menu", EngineHost.SceneName);
         Assert.Contains("  Score: " + best + "\n", game.Run("show"));
+        // The song from the start plays on: songs change only each minute.
+        Assert.Single(EngineHost.LogLines, l => l.StartsWith("AudioSource.Play Song"));
 
         // The highscore is on disk: a new start of the game shows it.
         game = Play.Boot(Play.SaveFolder);

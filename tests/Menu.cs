@@ -1,7 +1,7 @@
+using System.IO;
 using System.Linq;
 using SYMETRO.Ads;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
 using Xunit;
 
@@ -12,7 +12,7 @@ public class Menu
     public void StartShowsTheMenuBehindTheSplashWithTheBestScoreAndTheServices()
     {
         Play.Boot();
-        Highscore.checkAndSaveNewScore(420);
+        Highscore.checkAndSaveNewScore(1850);
         var game = Play.Boot(Play.SaveFolder);
         game.Run("wait 0.5");
         Assert.Equal("Splash", EngineHost.SceneName);
@@ -23,12 +23,12 @@ public class Menu
         Assert.DoesNotContain("[RaceSetup]", screen);
         Assert.Contains("Version: v " + Application.version + "\n", screen);
         Assert.Contains("SoundOn: SOUND ON\n", screen);
-        // 420 points reached the stages that start at 0, 150 and 400: two colour bubbles as long as their stages (150
-        // and 250 points, at half a unit a point), then the best one with the score.
+        // 1850 points went once through the five stages (150 to 600 points long, 1800 in all) into the first one again:
+        // five colour bubbles as long as their stages (at half a unit a point), then the best one with the score.
         var bubbles = Object.FindObjectsOfType<ScoreBubble>();
-        Assert.Equal(new[] { "ColorBubble(Clone)", "ColorBubble(Clone)", "BestBubble(Clone)" }, bubbles.Select(b => b.name));
-        Assert.Equal(new[] { 75f, 125f }, bubbles.Take(2).Select(b => b.GetComponent<UnityEngine.UI.LayoutElement>().preferredWidth));
-        Assert.Contains("Score: 420\n", screen);
+        Assert.Equal(Enumerable.Repeat("ColorBubble(Clone)", 5).Append("BestBubble(Clone)"), bubbles.Select(b => b.name));
+        Assert.Equal(new[] { 75f, 125f, 175f, 225f, 300f }, bubbles.Take(5).Select(b => b.GetComponent<UnityEngine.UI.LayoutElement>().preferredWidth));
+        Assert.Contains("Score: 1850\n", screen);
 
         var weighted = (SYMETRO.Ads.AdPlatforms.AbstractAdPlatform[])Build.Get(AdController.Instance, "WeightedPlatforms");
         Assert.Equal(new[] { "admob", "admob", "admob", "chartboost", "unity", "unity", "pro" }, weighted.Select(p => p.PlatformId));
@@ -85,6 +85,24 @@ public class Menu
     }
 
     [Fact]
+    public void TheReadmeSessionAsPrintedPlaysARunAndARace()
+    {
+        Play.Boot();
+        var dir = new DirectoryInfo(System.AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "README.md"))) dir = dir.Parent;
+        var readme = File.ReadAllText(Path.Combine(dir.FullName, "README.md"));
+        var session = readme.Split("<<'EOF'\n")[1].Split("\n    EOF\n")[0].Replace("\n    ", "\n");
+        var (stdin, stdout, output) = (System.Console.In, System.Console.Out, new StringWriter());
+        System.Console.SetIn(new StringReader(session));
+        System.Console.SetOut(output);
+        try { Program.Main(); }
+        finally { System.Console.SetIn(stdin); System.Console.SetOut(stdout); }
+        Assert.Contains("  GameOverPoints: ", output.ToString());
+        Assert.Contains("  RaceWinnerText: PLAYER 1 HAS WON THIS ROUND!", output.ToString());
+        Assert.DoesNotContain("no button", output.ToString());
+    }
+
+    [Fact]
     public void TheSoundSettingIsKeptAcrossStarts()
     {
         var game = Play.Boot();
@@ -131,7 +149,10 @@ public class Menu
         Assert.DoesNotContain("[ProUpgrade]", screen);
         Assert.Contains("selected: Pro\n", screen);
 
-        EventSystem.current.SetSelectedGameObject(null);
+        // A mouse press on no button clears the selection; an arrow key selects the menu's default again.
+        game.Run("mouse down 640 700");
+        game.Run("mouse up 640 700");
+        Assert.DoesNotContain("selected:", game.Run("show"));
         game.Run("key DownArrow");
         Assert.Contains("selected: Start\n", game.Run("show"));
 

@@ -34,8 +34,23 @@ public class Pro
     {
         var game = Play.Boot();
         game.Run("wait 2");
+        // The run's ad turn is the pro platform's (every third); its banner, once drawn, stays up and opens the popup
+        // with the game paused until Close.
+        SaveFactory.CryptedSaveFile.SetInt("proAdCount", 2);
+        game.Run("seed 1");
         game.Run("click Start");
         game.Run("frames 30");
+        game.Run("click ProBanner");
+        Assert.Equal(0f, Time.timeScale);
+        game.Run("wait 1");
+        var screen = game.Run("show");
+        Assert.Contains("[ProUpgrade]", screen);
+        Assert.Contains("[ProBannerAd]", screen);
+        game.Run("click Close");
+        Assert.Equal(1f, Time.timeScale);
+        game.Run("wait 1");
+        Assert.DoesNotContain("[ProUpgrade]", game.Run("show"));
+
         // The pro ad opens the popup in a run.
         AdController.Instance.AvailablePlatforms.Single(p => p.PlatformId == "pro").ShowInterestial();
         game.Run("wait 1");
@@ -45,17 +60,18 @@ public class Pro
         game.Run("click Upgrade");
         Assert.True(ProController.Instance.isPro());
         Assert.Empty(AdController.Instance.AvailablePlatforms);
-        Assert.Contains("AdMob: banner admob-banner destroyed", EngineHost.LogLines);
         var trail = Object.FindObjectOfType<SchweifProUpgrade>().GetComponent<PlayerTrail>();
         Assert.Equal(10, trail.maxTime);
         game.Run("wait 1");
-        Assert.DoesNotContain("[ProUpgrade]", game.Run("show"));
+        screen = game.Run("show");
+        Assert.DoesNotContain("[ProUpgrade]", screen);
+        Assert.DoesNotContain("[ProBannerAd]", screen);
 
         game.Run("quit");
         game = Play.Boot(Play.SaveFolder);
         game.Run("wait 2");
         Assert.True(ProController.Instance.isPro());
-        var screen = game.Run("show");
+        screen = game.Run("show");
         Assert.Contains("[MainMenu]", screen);
         Assert.DoesNotContain("Pro", Play.Buttons(screen));
         Assert.Empty(AdController.Instance.AvailablePlatforms);

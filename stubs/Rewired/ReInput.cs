@@ -25,27 +25,20 @@ namespace Rewired {
         };
     }
 
-    public enum ControllerType { Keyboard, Joystick }
-
     public class Controller {
         public readonly int id;
-        public readonly ControllerType type;
-        internal Controller(int id, ControllerType type) { this.id = id; this.type = type; }
+        internal Controller(int id) { this.id = id; }
     }
 
     public class Joystick : Controller {
-        internal Joystick(int id) : base(id, ControllerType.Joystick) { }
+        internal Joystick(int id) : base(id) { }
         public bool supportsVibration { get { return true; } }
         public void SetVibration(float leftMotorLevel, float rightMotorLevel, float leftMotorDuration, float rightMotorDuration) {
             Debug.Log("Rewired: joystick " + id + " vibrates " + leftMotorLevel + "/" + rightMotorLevel + " for " + leftMotorDuration + "/" + rightMotorDuration + " s");
         }
     }
 
-    public class ControllerStatusChangedEventArgs : EventArgs {
-        public readonly int controllerId;
-        public readonly ControllerType controllerType;
-        internal ControllerStatusChangedEventArgs(Controller c) { controllerId = c.id; controllerType = c.type; }
-    }
+    public class ControllerStatusChangedEventArgs : EventArgs { }
 
     public class Player {
         public readonly int id;
@@ -62,10 +55,9 @@ namespace Rewired {
             internal readonly List<Joystick> joysticks = new List<Joystick>();
             internal readonly Controller keyboard;
             internal Controller lastActive;
-            internal ControllerHelper(bool hasKeyboard) { if (hasKeyboard) keyboard = new Controller(0, ControllerType.Keyboard); }
+            internal ControllerHelper(bool hasKeyboard) { if (hasKeyboard) keyboard = new Controller(0); }
             public int joystickCount { get { return joysticks.Count; } }
             public bool hasKeyboard { get { return keyboard != null; } }
-            public IList<Joystick> Joysticks { get { return joysticks.AsReadOnly(); } }
             public Controller GetLastActiveController() { return lastActive ?? keyboard ?? joysticks.FirstOrDefault(); }
         }
 
@@ -76,10 +68,6 @@ namespace Rewired {
                 return true;
             }
             return Keys(action, Input.GetKeyDown);
-        }
-
-        public bool GetButton(string action) {
-            return GetButtonDown(action) || Keys(action, Input.GetKey);
         }
 
         public float GetAxis(string axis) {
@@ -121,7 +109,7 @@ namespace Rewired {
             var joystick = new Joystick(nextJoystickId++);
             players.GetPlayer(playerId).controllers.joysticks.Add(joystick);
             Debug.Log("Rewired: joystick " + joystick.id + " connected to player " + playerId);
-            if (ControllerConnectedEvent != null) ControllerConnectedEvent(new ControllerStatusChangedEventArgs(joystick));
+            if (ControllerConnectedEvent != null) ControllerConnectedEvent(new ControllerStatusChangedEventArgs());
         }
 
         // Unplugs the player's joysticks; does nothing when it has none.
@@ -131,7 +119,7 @@ namespace Rewired {
                 c.joysticks.Remove(joystick);
                 if (c.lastActive == joystick) c.lastActive = null;
                 Debug.Log("Rewired: joystick " + joystick.id + " disconnected from player " + playerId);
-                if (ControllerDisconnectedEvent != null) ControllerDisconnectedEvent(new ControllerStatusChangedEventArgs(joystick));
+                if (ControllerDisconnectedEvent != null) ControllerDisconnectedEvent(new ControllerStatusChangedEventArgs());
             }
         }
 

@@ -22,6 +22,5 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-        public static void Quit() => EngineHost.Quit();
     }
 }

@@ -78,11 +78,6 @@ namespace UnityEngine
             if (routine != null && routine.owner == this) routine.done = true;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in EngineHost.coroutines) if (co.owner == this && co.routine == routine) co.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in EngineHost.coroutines) if (co.owner == this) co.done = true;

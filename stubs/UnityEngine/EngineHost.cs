@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class EngineHost
     {
         public const float FrameTime = 1f / 60f;
-        public static event Action Resetting, AfterUpdate, AfterLateUpdate;
+        public static event Action Resetting, AfterUpdate;
         public static List<string> LogLines { get; } = new List<string>();
         public static List<Exception> Exceptions { get; } = new List<Exception>();
         public static string SceneName { get; private set; }
@@ -43,7 +43,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
         public static void Start(string firstScene) => LoadNow(firstScene);
-        public static bool IsAsset(Object o) => o != null && o.IsAsset;
 
         public static IDisposable AssetScope() { assetDepth++; return new Scope(() => assetDepth--); }
 
@@ -83,7 +82,6 @@ namespace UnityEngine
             Guard(AfterUpdate);
             Resume(false);
             Broadcast("LateUpdate");
-            Guard(AfterLateUpdate);
             Guard(Renderer.UpdateVisibility);
             Guard(GUILayout.BeginFrame);
             Broadcast("OnGUI");

@@ -23,6 +23,9 @@ namespace UnityEngine.EventSystems
             Debug.Log("EventSystem selected " + (go == null ? "nothing" : go.name));
         }
 
+        // The host's mouse presses land on no button, and a press on nothing clears the selection.
+        void Update() { if (Input.GetMouseButtonDown(0)) SetSelectedGameObject(null); }
+
         void OnEnable() { enabledOnes.Add(this); }
         void OnDisable() { enabledOnes.Remove(this); }
     }

@@ -25,7 +25,7 @@ namespace UnityEngine
             EngineHost.Resetting += () => { pending.Clear(); held.Clear(); downs.Clear(); ups.Clear(); mousePosition = Vector3.zero; };
         }
 
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition { get; private set; }
 
         public static void HostMouse(Vector3 p) { mousePosition = p; }
         public static void HostPress(KeyCode k) { pending.Add((k, true)); }

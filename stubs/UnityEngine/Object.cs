@@ -69,13 +69,9 @@ namespace UnityEngine
             return EngineHost.comps.Where(c => !c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy).Cast<Object>().ToList();
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, (position, rotation));
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, (position, rotation));
-        public static Object Instantiate(Object original) => Clone(original, null, false, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
 
-        static Object Clone(Object original, Transform parent, bool place, (Vector3 pos, Quaternion rot)? pose)
+        static Object Clone(Object original)
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is ScriptableObject so)
@@ -96,9 +92,7 @@ namespace UnityEngine
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component c && !(c is Transform)) cloner.CopyFields(c, pair.Value, typeof(Component));
                 var t = cloneRoot.transform;
-                if (parent != null) t.SetParent(parent, false);
-                if (pose.HasValue) { t.position = pose.Value.pos; t.rotation = pose.Value.rot; }
-                else if (parent == null) { t.localPosition = root.transform.position; t.localRotation = root.transform.rotation; }
+                t.localPosition = root.transform.position; t.localRotation = root.transform.rotation;
                 result = (Object)map[original];
             });
             return result;

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
@@ -20,8 +20,6 @@ namespace UnityEngine.SceneManagement
             Debug.Log("LoadScene " + sceneName);
             EngineHost.RequestLoad(sceneName);
         }
-
-        public static Scene GetActiveScene() => new Scene { name = EngineHost.SceneName };
 
         internal static void Clear() => sceneLoaded = null;
 

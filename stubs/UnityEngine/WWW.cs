@@ -11,14 +11,12 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         volatile bool done;
 
-        public string url { get; }
         public string text { get; private set; } = "";
         public string error { get; private set; }
         public bool isDone { get { return done; } }
 
         public WWW(string url)
         {
-            this.url = url;
             Debug.Log("WWW GET " + url);
             Task.Run(async () =>
             {
