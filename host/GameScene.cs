@@ -43,7 +43,6 @@ public static class GameScene
         var points = Add<PointsAccumulator>(Obj("Points"), ("pointsPerMeter", 10));
 
         // The camera: follows the ball (and its focus point ahead), zooms out with speed; its effects follow the ball.
-        // CameraDistance counts the camera's x as the distance run, so it starts at 0: the first segments are easy ones.
         var camera = Obj("Main Camera");
         camera.transform.localPosition = new Vector3(0, 2, -10);
         Add<Camera>(camera, ("orthographicSize", 8f));
@@ -53,7 +52,7 @@ public static class GameScene
         Add<ProCamera2DForwardFocus>(camera);
         Add<ProCamera2DZoomToFitTargets>(camera);
         var distance = Add<CameraDistance>(camera);
-        Add<ZoomLerp>(camera, ("factor", 2000f));
+        Add<ZoomLerp>(camera, ("factor", 2f));
         Add<SpeedBasedCustomZoom>(camera, ("maxSpeed", 60f), ("maxZoomOut", 4f), ("smoothTime", 1f));
         Add<SinglePlayerCameraOffset>(camera, ("amount", 4f));
         var bloom = Add<MobileBloomC>(camera, ("intensity", 0.05f));

@@ -5,6 +5,7 @@ public class BonusStar : IObjectAddedToPool {
 	private Vector3 initalPosition;
 	public float bonusPoints = 100f;
 	private Transform myTransform;
+	private bool collected;
 
 	AudioSource collectAudio;
 
@@ -19,8 +20,10 @@ public class BonusStar : IObjectAddedToPool {
 
 	void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<KeepItRollingPlayer>() != null)
+        // Collected once: the collider stays during the shrink tween.
+        if (!collected && other.GetComponent<KeepItRollingPlayer>() != null)
         {
+            collected = true;
             Go.to(myTransform, 0.4f, new GoTweenConfig().position(transform.position + Vector3.up * 2)
                                           .scale(Vector3.one * 0f)
                                           .setEaseType(GoEaseType.BackIn)
@@ -40,5 +43,6 @@ public class BonusStar : IObjectAddedToPool {
 		Go.killAllTweensWithTarget(myTransform);
 		myTransform.localScale = initalScale;
 		myTransform.localPosition = initalPosition;
+		collected = false;
 	}
 }

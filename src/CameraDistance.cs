@@ -12,6 +12,7 @@ public class CameraDistance : MonoBehaviour
 	void Start ()
     {
         myTransform = transform;
+        startingPosition = myTransform.position;
     }
 	
     public Vector3 distanceFrom(Transform other)

@@ -35,7 +35,8 @@ public class ColorSchemeProgression : ScriptableObject {
 
 		ColorSchemeProgressionDefinition lastDefinition = progressionDefinitions[progressionDefinitions.Length - 1];
 
-		float point = points % (lastDefinition.startPoints * 2f);
+		// The loop ends where the last definition ends.
+		float point = points % (lastDefinition.startPoints + lastDefinition.length);
 		ColorSchema bestSchemaForPointsYet = progressionDefinitions[0].schema;
 
 		foreach(ColorSchemeProgressionDefinition def in progressionDefinitions) {

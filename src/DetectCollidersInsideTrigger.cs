@@ -48,10 +48,10 @@ public class DetectCollidersInsideTrigger : MonoBehaviour {
         float colliderZ = otherTransform.localEulerAngles.z;
         float otherX = otherTransform.position.x - myTransform.position.x;
         // Only non-trigger colliders ahead of the ball, not named as ground pieces and turned by a
-        // multiple of 90 degrees are tracked.
+        // multiple of 90 degrees (to the nearest degree, as stored angles drift by a hair) are tracked.
         if (!coll.isTrigger && otherX > 0
             && !coll.name.Contains("Basis") && !coll.name.Contains("Boden") && !coll.name.Contains("Rampe")
-            && colliderZ % 90 == 0)
+            && Mathf.Round(colliderZ) % 90 == 0)
         {
             entrySpeed = player.Velocity;
             colliders.Add(coll);

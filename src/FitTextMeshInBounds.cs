@@ -43,10 +43,10 @@ public class FitTextMeshInBounds : MonoBehaviour {
 		}
 	}
 	void adjustBounds(ref Bounds bounds){
-		// A zero scale gives empty bounds, so no resizing is attempted; the loop only shrinks and
-		// never grows back.
+		// A zero scale gives empty bounds, so no resizing is attempted; the loop only shrinks, never
+		// grows back and stops at font size 1, where a text too large for size stays.
 		if(transform.lossyScale != Vector3.zero){
-			while(bounds.size.x > size.x || bounds.size.y > size.y){
+			while((bounds.size.x > size.x || bounds.size.y > size.y) && textMesh.fontSize > 1){
 				textMesh.fontSize--;
 				bounds = ((Renderer)textMesh.GetComponent<Renderer>()).bounds;
 			}

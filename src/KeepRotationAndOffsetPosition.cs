@@ -10,11 +10,11 @@ public class KeepRotationAndOffsetPosition : MonoBehaviour {
 
 	void Start () {
 		initialRotation = transform.rotation;
-		localOffset = transform.localPosition;
+		localOffset = transform.position - transform.parent.position;
 		parent = transform.parent;
 
 		// The object is unparented so the parent's rotation no longer moves it; Update copies the
-		// parent's position plus the start offset.
+		// parent's position plus the start offset in world space.
 		transform.parent = null;
 	}
 	

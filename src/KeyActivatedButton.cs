@@ -47,7 +47,11 @@ public class KeyActivatedButton : MonoBehaviour {
             return;
         }
 
-        // Invoking onClick directly skips the button's interactable state.
+        // A button its screen has turned off is not pressed by its key either.
+        if (!button.interactable) {
+            return;
+        }
+
         switch (buttonActivator) {
             case ButtonType.UISubmit:
                 // These flags come from GetButtonDown, so each press fires once.

@@ -65,6 +65,13 @@ public class MainMenuGUI : AbstractGUIScreen {
     }
 
     /// <summary>
+    /// Everyplay's event is static and outlives this menu: a menu loaded again subscribes anew.
+    /// </summary>
+    void OnDestroy() {
+        Everyplay.ReadyForRecording -= HandleEverplayReadyForRecording;
+    }
+
+    /// <summary>
     /// Stellt die Restore-Funktion bereit.
     /// </summary>
     public void HandleRestoreButton() {

@@ -26,7 +26,8 @@ public class PitchMusicAcordingPlayerSpeed : MonoBehaviour
         var currentPitch = audioSource.pitch;
         // Clamped to 0..1, so the music never plays faster than normal. At 50 of 100 speed the
         // target is 0.5.
-        audioSource.pitch = Mathf.Clamp(Mathf.SmoothDamp(currentPitch, targetPitch, ref speed, timeToReachTarget), 0f,
-            1f);
+        // Real time: the frame delta is zero while paused, which would hold the pitch.
+        audioSource.pitch = Mathf.Clamp(Mathf.SmoothDamp(currentPitch, targetPitch, ref speed, timeToReachTarget,
+            Mathf.Infinity, Time.unscaledDeltaTime), 0f, 1f);
     }
 }

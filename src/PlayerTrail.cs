@@ -25,8 +25,8 @@ public class PlayerTrail : MonoBehaviour {
         
         float d = f - factor;
         
-        // Moves factor toward f at a rate of f/smoothTime per second, clamped to [0, 1].
-        factor = Mathf.Clamp(factor + (((d > 0) ? 1 : -1) * Time.deltaTime * f / smoothTime),0,1);
+        // Moves factor toward f by the share deltaTime/smoothTime of the gap, clamped to [0, 1].
+        factor = Mathf.Clamp(factor + d * Time.deltaTime / smoothTime,0,1);
         
         // The big trail lasts twice as long as the small one, up to 2 * maxTime.
         float a = factor * 2f;

@@ -24,7 +24,8 @@ public class SpawnStarsSpecial : IObjectAddedToPool {
 
 	void OnTriggerEnter2D(Collider2D coll) {
 		KeepItRollingPlayer playerCollided = coll.GetComponent<KeepItRollingPlayer>();
-		if (playerCollided != null) {
+		// One sequence at a time: it shares spawnedStars.
+		if (playerCollided != null && spawnedStars.Count == 0) {
 			this.player = playerCollided;
 			forcer = playerCollided.GetComponent<JumpOnTap>();
 

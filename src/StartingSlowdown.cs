@@ -35,7 +35,8 @@ public class StartingSlowdown : MonoBehaviour
             percentage = timeElapsed / transitionDuration;
             float currentTimeScale = Mathf.Lerp(startingPercentage, 1f, percentage);
             SetTimeScale(currentTimeScale);
-            timeElapsed += Time.deltaTime;
+            // Real time, as for the wait above: scaled time would stretch the ramp. A pause holds it.
+            timeElapsed += gameController.isPaused ? 0 : Time.unscaledDeltaTime;
             yield return null;
         }
         SetTimeScale(1f);

@@ -43,18 +43,18 @@ public class TrajectoryPredictorSpawner : IObjectAddedToPool {
 			predictor.playerForce = player.GetComponent<JumpOnTap>();
 		}
 
-		StartCoroutine(killTrajectory());
+		StartCoroutine(killTrajectory(spawnedPred));
 	}
 
 
 	public float activeSeconds = 5;
 	/// <summary>
-	/// Only the latest spawned predictor is tracked, so a second touch before this ends overwrites
-	/// spawnedPred.
+	/// Each predictor is destroyed activeSeconds after its own touch, even when a second touch
+	/// has spawned another since.
 	/// </summary>
-	IEnumerator killTrajectory() {
+	IEnumerator killTrajectory(Transform predictor) {
 		yield return new WaitForSeconds(activeSeconds);
-		Destroy(spawnedPred.gameObject);
+		Destroy(predictor.gameObject);
 	}
 
 	void animate() {

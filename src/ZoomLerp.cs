@@ -17,6 +17,8 @@ public class ZoomLerp : MonoBehaviour
     public void LerpToZoom(float target)
     {
         lerping = true;
+        // A new target ends the lerp toward the old one, so two never pull against each other.
+        StopAllCoroutines();
         StartCoroutine(LerpRoutine(target));
     }
 
@@ -30,7 +32,7 @@ public class ZoomLerp : MonoBehaviour
             // Each step moves by a share of the remaining gap, so the size eases toward target.
             float distance = target - oSize;
             float toMove = distance * factor * Time.deltaTime;
-            cam.orthographicSize = oSize + (toMove * Time.deltaTime);
+            cam.orthographicSize = oSize + toMove;
             yield return null;
         }
     }

@@ -101,6 +101,7 @@ namespace GoogleMobileAds.Api
         public static RewardBasedVideoAd Instance => instance ??= new RewardBasedVideoAd();
 
         public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
@@ -124,6 +125,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("AdMob: rewarded video " + adUnitId + " shown and watched");
             loaded = false;
             OnAdRewarded?.Invoke(this, new Reward());
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 

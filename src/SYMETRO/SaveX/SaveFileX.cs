@@ -178,8 +178,21 @@ namespace SYMETRO.SaveX
                     saveFile = serializer.Deserialize(reader) as SerializableSaveFile;
                 }
 
-                // if loading was successful, backup current file
-                fileSystem.CopyFile(path, backupFilePath, true);
+                // if loading was successful, backup current file. A backup that cannot be written
+                // leaves the good file loaded.
+                try
+                {
+                    fileSystem.CopyFile(path, backupFilePath, true);
+                }
+                catch (System.Exception e)
+                {
+                    Debug.Log(e);
+                }
+
+                // A tmp file left by a failed save holds newer data than the file that stayed
+                // readable: it is restored below, with this file now the backup.
+                if (fileSystem.FileExists(path + ".tmp"))
+                    throw new IOException("Newer tmp file found");
                 return saveFile;
             }
             catch (System.Exception e)
@@ -203,8 +216,10 @@ namespace SYMETRO.SaveX
                 }
                 else if (fileSystem.FileExists(backupFilePath))
                 {
-                    // restore the backup file. The backup file might have thrown errors also
+                    // restore the backup file. The backup file might have thrown errors also, so it
+                    // is removed like the tmp file; a good one is written back on the next pass.
                     fileSystem.CopyFile(backupFilePath, path, true);
+                    fileSystem.DeleteFile(backupFilePath);
                 }
                 else
                 {

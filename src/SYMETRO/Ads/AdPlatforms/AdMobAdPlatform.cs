@@ -35,6 +35,7 @@ namespace SYMETRO.Ads.AdPlatforms
         private string androidRewardedAdUnitId;
 
         EventHandler<Reward> lastOnRewardCallback;
+        EventHandler<EventArgs> lastOnClosedCallback;
 
         public override string PlatformId => "admob";
 
@@ -104,12 +105,20 @@ namespace SYMETRO.Ads.AdPlatforms
         {
             RewardBasedVideoAd rewardBasedVideo = RewardBasedVideoAd.Instance;
             if (lastOnRewardCallback != null)
+            {
                 rewardBasedVideo.OnAdRewarded -= lastOnRewardCallback;
+                rewardBasedVideo.OnAdClosed -= lastOnClosedCallback;
+            }
 
-            EventHandler<Reward> onRewardCallback = (sender, reward) => { onComplete(true); };
+            // A video closed before its reward reports failure.
+            var rewarded = false;
+            EventHandler<Reward> onRewardCallback = (sender, reward) => { rewarded = true; onComplete(true); };
+            EventHandler<EventArgs> onClosedCallback = (sender, args) => { if (!rewarded) onComplete(false); };
 
             rewardBasedVideo.OnAdRewarded += onRewardCallback;
             lastOnRewardCallback = onRewardCallback;
+            rewardBasedVideo.OnAdClosed += onClosedCallback;
+            lastOnClosedCallback = onClosedCallback;
 
             rewardBasedVideo.Show();
         }

@@ -66,25 +66,33 @@ namespace SYMETRO.Ads.AdPlatforms
                 Chartboost.didCloseRewardedVideo -= lastCloseRewardCallback;
             }
 
+            // The first event of a show gives its one result; the events after it are ignored.
+            var reported = false;
+            Action<bool> report = result =>
+            {
+                if (reported) return;
+                reported = true;
+                onShowedAd(result);
+            };
+
             System.Action<CBLocation, int> onCompleteCallback = (l, r) =>
             {
-                onShowedAd(true);
+                report(true);
             };
             Chartboost.didCompleteRewardedVideo += onCompleteCallback;
             lastCompleteRewardCallback = onCompleteCallback;
 
-            // A click counts as success like completion, and dismiss and close count as failure.
-            // Each event reports on its own, so callers should expect more than one result per
-            // show.
-            System.Action<CBLocation> onClickCallback = l => { onShowedAd(true); };
+            // A click counts as success like completion, and dismiss and close before either count
+            // as failure.
+            System.Action<CBLocation> onClickCallback = l => { report(true); };
             Chartboost.didClickRewardedVideo += onClickCallback;
             lastClickRewardCallback = onClickCallback;
 
-            System.Action<CBLocation> onDismissCallback = l => { onShowedAd(false); };
+            System.Action<CBLocation> onDismissCallback = l => { report(false); };
             Chartboost.didDismissRewardedVideo += onDismissCallback;
             lastDismissRewardCallback = onDismissCallback;
 
-            System.Action<CBLocation> onCloseCallback = l => { onShowedAd(false); };
+            System.Action<CBLocation> onCloseCallback = l => { report(false); };
             Chartboost.didCloseRewardedVideo += onCloseCallback;
             lastCloseRewardCallback = onCloseCallback;
 
