@@ -52,6 +52,13 @@ public class Ads
         AdController.Instance.PreloadRewardedVideo();
         AdController.Instance.ShowRewardedAd(rewarded.Add);
         Assert.True(rewarded.First());
+
+        // A Chartboost video watched to its end, then dismissed and closed, gives one result.
+        Prioritize(("chartboost", 1), ("admob", 0), ("unity", 0), ("pro", 0));
+        rewarded.Clear();
+        AdController.Instance.PreloadRewardedVideo();
+        AdController.Instance.ShowRewardedAd(rewarded.Add);
+        Assert.Equal(new[] { true }, rewarded);
     }
 
     [Fact]

@@ -114,6 +114,16 @@ public class GameRace
         game.Run("frames 1");
         Assert.Equal("Game", EngineHost.SceneName);
         Assert.True(NextGameMode.Instance.Multiplayer);
+
+        // The slow start: 1 s at 5 % speed, then up to full speed in 2 s, held by a pause.
+        game.Run("wait 2");
+        Assert.InRange(Time.timeScale, 0.3f, 0.7f);
+        game.Run("click Pause");
+        game.Run("wait 2");
+        game.Run("click Continue");
+        Assert.InRange(Time.timeScale, 0.3f, 0.7f);
+        game.Run("wait 1.1");
+        Assert.Equal(1f, Time.timeScale);
         game.Run("click Pause");
         game.Run("click PauseMenu");
         game.Run("wait 1");
@@ -149,9 +159,10 @@ public class GameRace
         (loser, winner) = (loser.ToUpperInvariant(), winner.ToUpperInvariant());
         Assert.Contains("  WinnerText: " + winner + " HAS WON THIS ROUND!\n", game.Run("show"));
 
-        // Then the results, and at once the series winner's screen; the wins are reset.
+        // Then the results, and at once the series winner's screen; the wins are reset. The camera has zoomed out to 10.
         game.Run("wait 4.5");
         Assert.Equal(0f, Time.timeScale);
+        Assert.InRange(Camera.main.orthographicSize, 9.5f, 10f);
         var screen = game.Run("show");
         Assert.Contains("[FinalRaceWinnerGUI]\n  FinalWinnerText: " + winner + " HAS WON!\n", screen);
         Assert.DoesNotContain("[RaceFinishGUI]", screen);
@@ -200,7 +211,10 @@ public class GameRace
         var (winner, loser) = text.Contains(names[1]) ? (names[1], names[2]) : (names[2], names[1]);
         Assert.Equal("  WinnerText: " + winner + " HAS WON THIS ROUND!", text);
 
+        // A second zoom takes over from the finish's zoom to 10.
+        Camera.main.GetComponent<ZoomLerp>().LerpToZoom(6);
         game.Run("wait 4.5");
+        Assert.InRange(Camera.main.orthographicSize, 6f, 7f);
         var screen = game.Run("show");
         int last = (int)GameController.Instance.getSecondsRunning();
         Assert.Contains("[RaceFinishGUI]\n  RaceWinnerText: " + winner + " HAS WON THIS ROUND!\n", screen);

@@ -17,6 +17,13 @@ public class GameRules
         foreach (var (points, stage) in stages) Assert.Same(schemes[stage], progression.SchemaForPoints(points));
         Assert.Equal(new[] { 1, 3, 5, 6, 7 }, new[] { 0f, 420, 1799, 1800, 2000 }.Select(p => progression.GetCompletedColors(p).Count));
         Assert.Same(schemes[1], progression.GetCompletedColors(2000)[6].schema);
+
+        // Stages of 100 and 500 points loop at 600.
+        var uneven = ScriptableObject.CreateInstance<ColorSchemeProgression>();
+        Build.Set(uneven, "progressionDefinitions", new[] { new ColorSchemeProgressionDefinition { schema = schemes[0], length = 100 },
+            new ColorSchemeProgressionDefinition { schema = schemes[1], length = 500 } });
+        Build.Call(uneven, "OnValidate");
+        Assert.Equal(new[] { 0, 1, 1, 0 }, new[] { 50f, 250, 599, 650 }.Select(p => System.Array.IndexOf(schemes, uneven.SchemaForPoints(p))));
     }
 
     [Fact]

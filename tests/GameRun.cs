@@ -227,12 +227,16 @@ public class GameRun
         game.Run("frames 10");
         Assert.InRange(Roll.Body.velocity.x, 33f, 36f);
 
-        Roll.Place("Predictor", -14, 0.5f, 10);
+        var predictor = Roll.Place("Predictor", -14, 0.5f, 10);
         game.Run("frames 20");
         var line = Object.FindObjectOfType<PredictTrajectoryRender>().GetComponent<LineRenderer>();
         Assert.Equal(8, line.positionCount);
         var expected = Roll.Body.position + Roll.Body.velocity * 0.25f;
         Assert.InRange(Vector2.Distance(line.GetPosition(0), expected), 0f, 0.3f);
+        // Touched again, the pickup gives a second predictor; each goes 5 s after its own touch (checked at the end).
+        Roll.Ball.transform.position = predictor.TransformPoint(new Vector3(-14, 0.5f, 0));
+        game.Run("frames 20");
+        Assert.Equal(2, Object.FindObjectsOfType<PredictTrajectoryRender>().Length);
 
         // The star trail puts stars ahead of the ball.
         int stars = Object.FindObjectsOfType<BonusStar>().Length;
@@ -251,6 +255,23 @@ public class GameRun
         game.Run("wait 0.6");
         Assert.True(pieces[0].transform.localPosition.y < -0.6f);
         Assert.True(pieces[1].isKinematic);
+
+        game.Run("wait 4");
+        Assert.Empty(Object.FindObjectsOfType<PredictTrajectoryRender>());
+    }
+
+    [Fact]
+    public void TheBallsTrailGrowsWithItsSpeedAndShrinksAgainWhenItSlows()
+    {
+        var game = Roll.Start();
+        var trail = Roll.Ball.GetComponent<PlayerTrail>();
+        Roll.Place("Flat", -14, 0.5f, 35);
+        game.Run("wait 1");
+        float fast = trail.trailSmall.time;
+        Assert.InRange(fast, 0.3f, 1f);
+        Roll.Body.velocity = Roll.Body.velocity.normalized * 4;
+        game.Run("wait 0.5");
+        Assert.InRange(trail.trailSmall.time, 0f, fast * 0.75f);
     }
 
     [Fact]

@@ -82,6 +82,15 @@ public class Menu
         screen = game.Run("show");
         Assert.Contains("[MainMenu]", screen);
         Assert.DoesNotContain("[Credits]", screen);
+
+        // Back while the credits still open: they close for good.
+        game.Run("click Credits");
+        game.Run("frames 10");
+        game.Run("click Back");
+        game.Run("wait 1.5");
+        screen = game.Run("show");
+        Assert.Contains("[MainMenu]", screen);
+        Assert.DoesNotContain("[Credits]", screen);
     }
 
     [Fact]
@@ -148,6 +157,15 @@ public class Menu
         screen = game.Run("show");
         Assert.DoesNotContain("[ProUpgrade]", screen);
         Assert.Contains("selected: Pro\n", screen);
+
+        // Credits and Return in one frame: the Start button that closing the menu turned off is not pressed by its key.
+        Object.FindObjectOfType<MainMenuGUI>().HandleCreditsButton();
+        game.Run("key Return");
+        game.Run("wait 1");
+        Assert.Equal("Menu", EngineHost.SceneName);
+        Assert.Contains("[Credits]", game.Run("show"));
+        game.Run("key Escape");
+        game.Run("wait 1");
 
         // A mouse press on no button clears the selection; an arrow key selects the menu's default again.
         game.Run("mouse down 640 700");

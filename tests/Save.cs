@@ -88,6 +88,34 @@ public class Save
         var fresh = new SaveFileX(Name);
         Assert.False(fresh.HasKey("level"));
         Assert.Contains("SerializableSaveFile", File.ReadAllText(path));
+
+        // A broken backup of a broken file ends in a fresh one too.
+        File.WriteAllText(path, "<broken");
+        File.WriteAllText(back, "<broken");
+        Assert.False(new SaveFileX(Name).HasKey("level"));
+    }
+
+    [Fact]
+    public void AReadableFileGivesWayToANewerTmpFileAndStaysLoadedWhenItsBackupCannotBeWritten()
+    {
+        Play.Boot();
+        string path = FilePath, tmp = path + ".tmp", back = path + ".back";
+        var file = new SaveFileX(Name);
+        file.SetInt("level", 1);
+        file.Save();
+
+        // The file stays as it was when a save fails to replace it; the tmp file has the newer data.
+        file.SetInt("level", 2);
+        File.Move(path, path + ".old");
+        Unwritable(path, () => file.Save());
+        File.Move(path + ".old", path);
+        Assert.Equal(2, new SaveFileX(Name).GetInt("level"));
+        Assert.False(File.Exists(tmp));
+
+        File.Delete(back);
+        Directory.CreateDirectory(back);
+        Assert.Equal(2, new SaveFileX(Name).GetInt("level"));
+        Directory.Delete(back);
     }
 
     // A folder in the file's place, while the action runs.

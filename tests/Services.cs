@@ -82,6 +82,12 @@ public class Services
         game.Run("frames 1");
         Assert.InRange(text.fontSize, 1, size - 1);
         Assert.True(sign.GetComponent<Renderer>().bounds.size.x <= sign.size.x);
+
+        // With no room at all, the text stops at size 1.
+        sign.size = Vector2.zero;
+        text.text += "!";
+        game.Run("frames 1");
+        Assert.Equal(1, text.fontSize);
     }
 
     [Fact]
