@@ -65,7 +65,7 @@ public class GameRules
         for (int i = 0; i < 3; i++) game.Run("key S");
         Assert.Equal(0, bank.CurrentTokens);
         game.Run("wait 0.6");
-        Assert.Equal(2.75f, block.InverseTransformPoint(Roll.Ball.transform.position).x, 1);
+        Assert.Equal(2.75f, block.InverseTransformPoint(Roll.Ball.transform.position).x, 0.01f);
         Assert.Equal(0, bank.CurrentTokens);
     }
 }
