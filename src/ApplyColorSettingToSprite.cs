@@ -16,7 +16,6 @@ public class ApplyColorSettingToSprite : AbstractColorApplier
     protected override void doApplyColor(ColorSchema schema)
     {
         float alpha = 0;
-        Color c = spriteRenderer.color;
         alpha = spriteRenderer.color.a;
         // MAIN picks Color1 or Color2 by takeWorldColor; other categories come straight from the
         // scheme.

@@ -74,7 +74,7 @@ public class CollectablePowerup : MonoBehaviour {
     /// <param name="player">Player.</param>
     private void RewardPlayerWithPowerup(PowerupInventory player) {
         // The copy attaches itself to the player through AssignOwner.
-        AbstractPowerup Reward = Instantiate(RewardPowerupPrefab) as AbstractPowerup;
+        AbstractPowerup Reward = Instantiate(RewardPowerupPrefab);
         Reward.AssignOwner(player);
     }
 }

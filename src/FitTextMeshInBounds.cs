@@ -48,7 +48,7 @@ public class FitTextMeshInBounds : MonoBehaviour {
 		if(transform.lossyScale != Vector3.zero){
 			while((bounds.size.x > size.x || bounds.size.y > size.y) && textMesh.fontSize > 1){
 				textMesh.fontSize--;
-				bounds = ((Renderer)textMesh.GetComponent<Renderer>()).bounds;
+				bounds = textMesh.GetComponent<Renderer>().bounds;
 			}
 			lastKnownText = textMesh.text;
 		}

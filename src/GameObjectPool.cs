@@ -40,9 +40,7 @@ public class GameObjectPool : MonoBehaviour {
 
 	Transform instantiateInstanceOfPrefab(Transform prefab) {
 		
-		Transform instance = Instantiate<Transform>(prefab);
-
-		return instance;
+		return Instantiate<Transform>(prefab);
 
 	}
 

@@ -28,7 +28,7 @@ public class PredictTrajectoryRender : MonoBehaviour {
 
 		var vel = targetToPredict.velocity;
 		// Five points over four seconds gives one every 0.8 seconds.
-		var step = secondsToPredict / (float)numOfPoints;
+		var step = secondsToPredict / numOfPoints;
 		var position = targetToPredict.position;
 		for (int i = 0; i < numOfPoints; i++) {
 

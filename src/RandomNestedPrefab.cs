@@ -13,12 +13,12 @@ public class RandomNestedPrefab : MonoBehaviour
     public void SpawnRandomPrefab()
     {
         // The int overload leaves out the upper bound, so every index is valid, though an empty
-        // array makes line 188 throw.
+        // array makes the indexing throw.
         var index = Random.Range(0, possiblePrefabs.Length);
 
         var prefab = possiblePrefabs[index];
 
-        var instance = (GameObject)Instantiate(prefab);
+        var instance = Instantiate(prefab);
 
         instance.transform.SetParent(transform);
         instance.transform.localPosition = Vector3.zero;

@@ -21,9 +21,7 @@ public class VariableSound : ScriptableObject
         var volume = Random.Range(minimumVolume, maximumVolume);
         var pitch = Random.Range(minimumPitch, maximumPitch);
         // The constructor takes pitch before volume, unlike the local order.
-        var returnValue = new RandomizedSound(clip, pitch, volume);
-
-        return returnValue;
+        return new RandomizedSound(clip, pitch, volume);
     }
 }
 

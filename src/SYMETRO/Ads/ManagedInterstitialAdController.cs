@@ -37,7 +37,7 @@ namespace SYMETRO.Ads
             get
             {
                 //fast launch status: magic skew
-                float fastLaunchFactor = 1 - ((float) NumPlayedGames/(float) startUpsUntilMinGamesBetweenInterAds);
+                float fastLaunchFactor = 1 - ((float) NumPlayedGames/startUpsUntilMinGamesBetweenInterAds);
 
                 return NumGamesSinceLastFullscreenAd >=
                        Mathf.Max(minGamesBetweenInterAds,

@@ -135,7 +135,7 @@ namespace SYMETRO.SaveX
                 var ad = computePlusOperand(xor);
                 // Undoes the scramble per char: XOR with xor, then subtract ad, truncated to 16
                 // bits.
-                cryptedValue = cryptedValue.Select(c => (char)((int)((int)(xor ^ c) - ad))).Aggregate(string.Empty, (current, realChar) => current + realChar);
+                cryptedValue = cryptedValue.Select(c => (char)((xor ^ c) - ad)).Aggregate(string.Empty, (current, realChar) => current + realChar);
             }
             return cryptedValue;
         }
