@@ -36,8 +36,8 @@ public class DottedTrail : MonoBehaviour
 			// straight up (0,1) from (0,0), atan2 gives 90, minus 90 is 0, plus 90 is 90.
 			rotationToTarget = RotationBetweenPoints (transform.position, target.position) + 90;
 			Debug.Log(rotationToTarget);
-			// The constant is π/180, turning degrees into the radians startRotation takes.
-			module.startRotation = 0.017453292f * rotationToTarget;// Mathf.Deg2Rad*
+			// Mathf.Deg2Rad turns degrees into the radians startRotation takes.
+			module.startRotation = Mathf.Deg2Rad * rotationToTarget;
 			// The emitter stays one frame behind and moves to the target's previous position, so
 			// the angle points from there to the current one.
 			transform.position = oldTargetPosition;
