@@ -24,14 +24,14 @@ public class JumpOverObstacleInstructions : MonoBehaviour {
 	
 	void OnBecameVisible () {
 		if (!showedInstructions) {
-			showStarInstructions();
+			showJumpOverInstructions();
 		}
 	}
 	
 	/// <summary>
 	/// Not shown in multiplayer and not marked as seen there.
 	/// </summary>
-	void showStarInstructions () {
+	void showJumpOverInstructions () {
 		if (GameObjectSingleton<NextGameMode>.Instance.Multiplayer) {
 			return;
 		}

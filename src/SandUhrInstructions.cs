@@ -24,14 +24,14 @@ public class SandUhrInstructions : MonoBehaviour {
 	
 	void OnBecameVisible () {
 		if (!showedInstructions) {
-			showStarInstructions();
+			showSandUhrInstructions();
 		}
 	}
 	
 	/// <summary>
 	/// Skipped in multiplayer, so it can still show in a later single-player game.
 	/// </summary>
-	void showStarInstructions () {
+	void showSandUhrInstructions () {
 		if (GameObjectSingleton<NextGameMode>.Instance.Multiplayer) {
 			return;
 		}
