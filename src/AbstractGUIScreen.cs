@@ -131,9 +131,9 @@ public class AbstractGUIScreen : MonoBehaviour {
 		}
 
 		// Gives selection back to the button cached before this screen opened.
-		SelectedButtonCache cache_ = FindObjectOfType<SelectedButtonCache>();
-		if (cache_ != null) {
-			cache_.Restore();
+		SelectedButtonCache buttonCache = FindObjectOfType<SelectedButtonCache>();
+		if (buttonCache != null) {
+			buttonCache.Restore();
 		}
 
 		// Runs right after starting the tween, so buttons turn off while the screen is still

@@ -23,11 +23,11 @@ public class AdjustBloomToSpeed : MonoBehaviour {
        
         // Scales bloom linearly between minBloom and maxBloom by the player's speed factor, e.g.
         // factor 0.5 gives 0.125.
-        float f = minBloom + player.calculateFactorAgainstMaxSpeed(maxSpeed, false) * (maxBloom - minBloom);
+        float targetBloom = minBloom + player.calculateFactorAgainstMaxSpeed(maxSpeed, false) * (maxBloom - minBloom);
 
         // SmoothDamp eases over about smoothTime seconds; speed holds its velocity state between
         // frames.
-        bloom.intensity = Mathf.SmoothDamp(bloom.intensity, f, ref speed, smoothTime);
+        bloom.intensity = Mathf.SmoothDamp(bloom.intensity, targetBloom, ref speed, smoothTime);
 
     }
 }

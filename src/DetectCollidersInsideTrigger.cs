@@ -36,10 +36,10 @@ public class DetectCollidersInsideTrigger : MonoBehaviour {
         myAudio = GetComponent<AudioSource>();
     }
 
-    private void HandleOnCollisionEnter(Collider2D obj) {
+    private void HandleOnCollisionEnter(Collider2D hitCollider) {
         // Anything the player actually hits is dropped, so it no longer counts as a near miss on
         // exit.
-        colliders.Remove(obj);
+        colliders.Remove(hitCollider);
     }
 
     void OnTriggerEnter2D(Collider2D coll)

@@ -85,9 +85,9 @@ public class GameOverGUI : AbstractGUIScreen {
 
 
 	void showAd() {
-		ManagedInterstitialAdController hi = ManagedInterstitialAdController.FindInstance();
-		if (hi != null) {
-			hi.ShowInterestial();
+		ManagedInterstitialAdController interstitialController = ManagedInterstitialAdController.FindInstance();
+		if (interstitialController != null) {
+			interstitialController.ShowInterestial();
 
 		}
 

@@ -27,13 +27,13 @@ public class HighscoreGUI : MonoBehaviour {
 		
 		// Once the score beats the highscore the text stays fixed and this component removes
 		// itself.
-		int points_ = (int) points.Points;
-		if (points_ > highscore) {
+		int currentPoints = (int) points.Points;
+		if (currentPoints > highscore) {
 			text.text = newHighscoreText;
 			Destroy(this);
 		}
 		else {
-			text.text = untilHighscoreText + " " + (highscore - points_);
+			text.text = untilHighscoreText + " " + (highscore - currentPoints);
 		}
 	}
 }

@@ -44,10 +44,10 @@ public class IncreaseChromaticAbrOnJump : MonoBehaviour {
         
 
 
-        float f = player.calculateFactorAgainstMaxSpeed(50f, true);
-        vignette.blur = f * 0.75f;
+        float speedFactor = player.calculateFactorAgainstMaxSpeed(50f, true);
+        vignette.blur = speedFactor * 0.75f;
         // Blur spread is clamped to [0.5, 3]; factor 1 gives 1.5.
-        vignette.blurSpread = Mathf.Clamp(f * 1.5f, 0.5f, 3f);
+        vignette.blurSpread = Mathf.Clamp(speedFactor * 1.5f, 0.5f, 3f);
     }
 
     void adjustVignette()

@@ -52,10 +52,10 @@ public class JumpOnTap : MonoBehaviour {
 	public bool Swipeddown { get { return swipeddown; } set {swipeddown = value;}}
 
 	private void HandleOnSwipeDown() {
-		bool shouldSpendTokens = tokenBank.TryToSpendTokens(1);
+		bool spentToken = tokenBank.TryToSpendTokens(1);
 		// Without a token the first swipe down is still allowed; later ones wait until the ball is
 		// grounded again.
-		if (!shouldSpendTokens) {
+		if (!spentToken) {
 			if (!swipeddown) swipeddown = true;
 			else return;
 		}

@@ -117,11 +117,11 @@ public class MainMenuGUI : AbstractGUIScreen {
             DontDestroyOnLoad(go);
         }
 
-        Action ts = () => {
+        Action loadScene = () => {
             SceneManager.LoadScene("Game");
         };
         // The scene loads behind the loading screen, not straight away.
-        TransitionManager.Instance.ActionBehindLoadingScreen(ts);
+        TransitionManager.Instance.ActionBehindLoadingScreen(loadScene);
     }
 
     /// <summary>

@@ -49,9 +49,8 @@ public class MapGenerator : MonoBehaviour {
 
 			List<MapSegment> list;
 			if (!prefabListByHardness.TryGetValue(segent.hardness, out list)) {
-				List<MapSegment> tmp = new List<MapSegment>();
-				prefabListByHardness[segent.hardness] = tmp;
-				list = tmp;
+				list = new List<MapSegment>();
+				prefabListByHardness[segent.hardness] = list;
 			}
 
 			for (int i = 0; i < segent.frequentness; i++) {
@@ -73,9 +72,9 @@ public class MapGenerator : MonoBehaviour {
 		if (LastElement == null) {
 			return true;
 		}
-		Vector2 estimatedPosition = distanceOfLastElementToPlayer();
+		Vector2 distanceToPlayer = distanceOfLastElementToPlayer();
 
-		return estimatedPosition.x < proCamera2D.ScreenSizeInWorldCoordinates.x * 2;
+		return distanceToPlayer.x < proCamera2D.ScreenSizeInWorldCoordinates.x * 2;
 	}
 
 	Vector2 distanceOfLastElementToPlayer() {
@@ -143,8 +142,8 @@ public class MapGenerator : MonoBehaviour {
 	}
 	void ReduceRestrictions() {
 		// Copied to an array because entries are removed while iterating.
-		KeyValuePair<MapSegment, DictValue>[] enum_ = RestrictedTiles.ToArray();
-		foreach (KeyValuePair<MapSegment, DictValue> keyValue in enum_) {
+		KeyValuePair<MapSegment, DictValue>[] entries = RestrictedTiles.ToArray();
+		foreach (KeyValuePair<MapSegment, DictValue> keyValue in entries) {
 			keyValue.Value.iValue--;
 			if (keyValue.Value.iValue <= 0) {
 				RestrictedTiles.Remove(keyValue.Key);

@@ -99,10 +99,10 @@ public class MultiplayerSetupGUI : AbstractGUIScreen {
 				srm.HasACurrentSavedGame = true;
 				SYMETRO.SaveX.SaveFactory.CryptedSaveFile.Save();
 			}
-            Action ts = () => {
+            Action loadScene = () => {
                 SceneManager.LoadScene("Game");
             };
-            TransitionManager.Instance.ActionBehindLoadingScreen(ts);
+            TransitionManager.Instance.ActionBehindLoadingScreen(loadScene);
 		}
 	}
 

@@ -29,11 +29,11 @@ public class NestedPrefab : MonoBehaviour {
 
     public void SpawnPrefab()
     {
-        GameObject obj = Instantiate<GameObject>(prefab);
-        obj.transform.SetParent(transform);
-        obj.transform.localPosition = Vector3.zero;
+        GameObject spawned = Instantiate<GameObject>(prefab);
+        spawned.transform.SetParent(transform);
+        spawned.transform.localPosition = Vector3.zero;
         // The prefab's world rotation is applied as the local rotation under this object.
-        obj.transform.localEulerAngles = prefab.transform.eulerAngles;
+        spawned.transform.localEulerAngles = prefab.transform.eulerAngles;
     }
 
     public void ClearPrefab()

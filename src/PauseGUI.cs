@@ -24,10 +24,10 @@ public class PauseGUI : AbstractGUIScreen {
 	public void HandleMenuButton() {
 		// Resumes the game before leaving, so the pause state does not carry into the menu.
 		gameController.continueGame();
-        Action ts = () => {
+        Action loadScene = () => {
             SceneManager.LoadScene("Menu");
         };
-        TransitionManager.Instance.ActionBehindLoadingScreen(ts);
+        TransitionManager.Instance.ActionBehindLoadingScreen(loadScene);
 	}
 
     /// <summary>

@@ -66,8 +66,8 @@ public class PlayerSpawner : MonoBehaviour
             }
             GameObjectSingleton<Tracker>.Instance.StartTracking(newPlayer.transform, player.PlayerColor);
 
-            PlayerStartNameIndicator start = Instantiate(startNamePrefab);
-            start.SetName(player, newPlayer.transform);
+            PlayerStartNameIndicator nameIndicator = Instantiate(startNamePrefab);
+            nameIndicator.SetName(player, newPlayer.transform);
         }
 
         // Called once, only after every player is placed.

@@ -21,16 +21,16 @@ public class PlayerTrail : MonoBehaviour {
                 
         // Speed factor is 0 at or below beginSpeed; e.g. velocity 20, begin 5, max 30 gives 0.5,
         // and it may exceed 1 before clamping.
-        float f = Mathf.Max(0, (player.velocity.x - beginSpeed) / maxSpeed);
+        float targetFactor = Mathf.Max(0, (player.velocity.x - beginSpeed) / maxSpeed);
         
-        float d = f - factor;
+        float difference = targetFactor - factor;
         
-        // Moves factor toward f by the share deltaTime/smoothTime of the gap, clamped to [0, 1].
-        factor = Mathf.Clamp(factor + d * Time.deltaTime / smoothTime,0,1);
+        // Moves factor toward targetFactor by the share deltaTime/smoothTime of the gap, clamped to [0, 1].
+        factor = Mathf.Clamp(factor + difference * Time.deltaTime / smoothTime,0,1);
         
         // The big trail lasts twice as long as the small one, up to 2 * maxTime.
-        float a = factor * 2f;
-        trailBig.time = maxTime * a;
+        float bigTrailFactor = factor * 2f;
+        trailBig.time = maxTime * bigTrailFactor;
         trailSmall.time = maxTime * factor;
     }
 }

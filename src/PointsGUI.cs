@@ -42,14 +42,14 @@ public class PointsGUI : AbstractNumberDisplay {
     /// <summary>
     /// Handler, wenn Bonuspunkte dazu gekommen sind.
     /// </summary>
-    /// <param name="obj">Anzahl der eingesammelten Bonuspunkte.</param>
-    private void HandleOnAddedBonusPoints(float obj) {
+    /// <param name="bonusPoints">Anzahl der eingesammelten Bonuspunkte.</param>
+    private void HandleOnAddedBonusPoints(float bonusPoints) {
         if (bonusText == null) return;
 
         // Das gab es ja alles schon :)
         bonusText.transform.localScale = Vector3.one;
         // A new bonus replaces the old text and starts the shrink again from full size.
-        bonusText.text = "+ "+obj;
+        bonusText.text = "+ "+bonusPoints;
         // Earlier tweens are stopped by target so a running shrink does not fight the new one.
         Go.killAllTweensWithTarget(bonusText);
         Go.to(bonusText.transform, 1f, new GoTweenConfig().scale(Vector3.zero).setEaseType(GoEaseType.ExpoIn).onComplete(agt => {/* nop*/}));

@@ -118,19 +118,19 @@ public class RaceFinishGUI : AbstractGUIScreen {
     /// Handle den Menü-Button
     /// </summary>
 	public void HandleMenuButton() {
-        Action ts = () => {
+        Action loadScene = () => {
             SceneManager.LoadScene("Menu");
         };
-        TransitionManager.Instance.ActionBehindLoadingScreen(ts);
+        TransitionManager.Instance.ActionBehindLoadingScreen(loadScene);
 	}
 
     /// <summary>
     /// Handle den Again-Button
     /// </summary>
     public void HandleAgainButton () {
-        Action ts = () => {
+        Action loadScene = () => {
             SceneManager.LoadScene("Game");
         };
-        TransitionManager.Instance.ActionBehindLoadingScreen(ts);
+        TransitionManager.Instance.ActionBehindLoadingScreen(loadScene);
 	}
 }

@@ -17,11 +17,11 @@ public class RotateSlowlyToDegreeWithTime : MonoBehaviour
 	{
 		
 		// Fraction of timeUntilMax gone since startTime; Lerp clamps it to 0 to 1.
-		float radd = (Time.time - startTime) / (timeUntilMax);
+		float progress = (Time.time - startTime) / (timeUntilMax);
 		
 		Vector3 localEulers = transform.localEulerAngles;
 		
-		localEulers.z = Mathf.Lerp(initalZ, targetEulersZ, radd);
+		localEulers.z = Mathf.Lerp(initalZ, targetEulersZ, progress);
 		
 		transform.localEulerAngles = localEulers;
 		

@@ -54,10 +54,10 @@ public class SlowmoSpecial : IObjectAddedToPool {
     {
 
         // Destroy old Objects and StopRoutine
-        var specialParent = FindObjectsOfType<SlowmoSpecial>();
-        if (specialParent != null)
+        var allSpecials = FindObjectsOfType<SlowmoSpecial>();
+        if (allSpecials != null)
         {
-            foreach (var item in specialParent)
+            foreach (var item in allSpecials)
             {
                 item.CancelRoutine();
             }
@@ -69,10 +69,10 @@ public class SlowmoSpecial : IObjectAddedToPool {
 
     private void createAndActivateProxyObject()
     {
-        var obj = new GameObject();
-        var eh= obj.AddComponent<SlowmoSpecial>();
+        var proxyObject = new GameObject();
+        var proxy= proxyObject.AddComponent<SlowmoSpecial>();
         // The proxy destroys itself once its slowdown ends or is cancelled.
-        eh.startAdjustTime(true);
+        proxy.startAdjustTime(true);
 
     }
 

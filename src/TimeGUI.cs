@@ -20,9 +20,9 @@ public class TimeGUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The seconds are cut to a whole number before splitting.
-		int gr = (int)gameController.getSecondsRunning();
-		int min = gr / 60;
-		int sec = gr - (min*60);
+		int secondsRunning = (int)gameController.getSecondsRunning();
+		int min = secondsRunning / 60;
+		int sec = secondsRunning - (min*60);
         // Example: 125 seconds shows as 02:05; from 100 minutes on the minutes field has three
         // digits.
         text.text = string.Format("{0:00}", min)+":"+string.Format("{0:00}", sec);

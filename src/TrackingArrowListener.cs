@@ -21,11 +21,11 @@ public class TrackingArrowListener : MonoBehaviour
         }
     }
 
-    void OnTTLChanged(int obj)
+    void OnTTLChanged(int secondsLeft)
     {
         // The boost grows as time runs out: 0 with 7 seconds left, 7 at zero. A reset to
         // secondsTillDeath clears it.
-        myPlayer.multiplayerBoost = TrackingArrow.secondsTillDeath - obj;
+        myPlayer.multiplayerBoost = TrackingArrow.secondsTillDeath - secondsLeft;
     }
 
     public void RemoveArrow()

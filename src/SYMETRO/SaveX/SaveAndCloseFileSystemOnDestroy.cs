@@ -23,8 +23,8 @@ namespace SYMETRO.SaveX
             if (Instance != this) return;
             IPlayerPrefs file = SaveFactory.SaveFile;
             file.Save();
-            IClosableSaveFile ICloseable = file as IClosableSaveFile;
-            if (ICloseable != null) ICloseable.Close();
+            IClosableSaveFile closable = file as IClosableSaveFile;
+            if (closable != null) closable.Close();
         }
     }
 }

@@ -97,7 +97,7 @@ namespace SYMETRO.SaveX
         public long GetLong(string key, long defaultValue = 0)
         {
             if (!saveFileDictionary.ContainsKey(key)) return defaultValue;
-            return long.TryParse(saveFileDictionary[key], out var outInt) ? outInt : defaultValue;
+            return long.TryParse(saveFileDictionary[key], out var outLong) ? outLong : defaultValue;
         }
 
         public string GetString(string key, string defaultValue = "")
@@ -132,8 +132,7 @@ namespace SYMETRO.SaveX
 
         private static XmlSerializer createXmlSerializerForSaveFile()
         {
-            var serializer = new XmlSerializer(typeof(SerializableSaveFile));
-            return serializer;
+            return new XmlSerializer(typeof(SerializableSaveFile));
         }
 
         private SerializableSaveFile load(string path)
@@ -275,9 +274,9 @@ namespace SYMETRO.SaveX
             File.Delete(path);
         }
 
-        public void CopyFile(string path, string backupPath, bool p2)
+        public void CopyFile(string path, string backupPath, bool overwrite)
         {
-            File.Copy(path, backupPath, p2);
+            File.Copy(path, backupPath, overwrite);
         }
 
         public bool FileExists(string path)
